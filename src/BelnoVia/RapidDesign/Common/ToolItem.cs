@@ -1,0 +1,152 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.ComponentModel;
+
+namespace BelnoVia.RapidDesign.Common
+{
+    #region ToolItem
+
+    /// <summary>
+    /// Serialized to XML: the image travels as a byte attribute, while the assembly and class names
+    /// allow the icon to be rebuilt when no image is stored.
+    /// </summary>
+    [Serializable]
+    public class ToolItem
+    {
+        // Fields
+        private Image image;
+       
+        // Methods
+        public ToolItem()
+        {
+        }
+        
+        // Properties
+        public string Name { get; set; }
+        public string TabName { get; set; }
+        public string TabUID { get; set; }
+        public string ProjectName { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public Image Image {
+            get {
+                // The icon is resolved lazily on first read and cached; if GetIcon returns null,
+                // the lookup is repeated on every read.
+                if (image == null) {
+                    image = GetIcon();
+                }
+                return image;
+            }
+            set {
+                image = value;
+            }
+        }
+        /// <summary>
+        /// Reading this property forces Image, so serialization may trigger the assembly load in
+        /// GetIcon.
+        /// </summary>
+        [System.Xml.Serialization.XmlAttribute("Image")]
+        public byte[] ImageBytes {
+            get {
+                TypeConverter c = TypeDescriptor.GetConverter(typeof(Bitmap));
+                return (byte[]) c.ConvertTo(Image, typeof(byte[]));
+            }
+            set {
+                // The stream is disposed right after the Bitmap is built from it, and GIF+ needs a
+                // stream to stay open for the bitmap's lifetime, so later use of the image may
+                // fail.
+                System.IO.MemoryStream c = new System.IO.MemoryStream(value);
+                try
+                {
+                    this.Image = new Bitmap(c);
+                }
+                finally
+                {
+                    c.Dispose();
+                }
+            }
+        }
+        public string ClassFullName { get; set; }
+        public string AssemblyFullName { get; set; }
+        public string AssemblyPath { get; set; }
+
+        #region GetIcon
+        /// <summary>
+        /// Resolves the toolbox icon from the type named by ClassFullName, trying AssemblyPath
+        /// first, then AssemblyFullName, then Type.GetType. Returns null when the type cannot be
+        /// found or has no usable bitmap.
+        /// </summary>
+        public Image GetIcon()
+        {
+            Image c = null;
+            Type e = null;
+            if (string.IsNullOrEmpty(ClassFullName) == false)
+            {
+                Assembly asm = null;
+                if (AssemblyPath != null)
+                {
+                    // A reflection-only load: the type can be inspected for its attribute but not
+                    // instantiated.
+                    asm = Assembly.ReflectionOnlyLoadFrom(AssemblyPath);
+                }
+                else if (!string.IsNullOrEmpty(AssemblyFullName))
+                {
+                    asm = Assembly.LoadWithPartialName(AssemblyFullName);
+                }
+                    
+                if (asm != null)
+                {
+                    e = asm.GetType(ClassFullName);
+                }
+                else
+                {
+                    e = Type.GetType(ClassFullName);
+                }
+            }
+            if (e != null)
+            {
+                // Any failure reading the bitmap attribute is swallowed, so a missing icon yields
+                // null rather than an exception.
+                try
+                {
+                    ToolboxBitmapAttribute att = new ToolboxBitmapAttribute(e);
+                    c = att.GetImage(e);
+                }
+                catch
+                {
+                }
+            }
+            return c;
+        }
+        #endregion GetIcon
+    }
+    #endregion ToolItem
+
+    #region ToolItemSet
+    /// <summary>
+    /// The tool item set
+    /// </summary>
+    public class ToolItemSet
+    {
+        /// <summary>
+        /// The default toolset
+        /// </summary>
+        public static readonly ToolItemSet Default = new ToolItemSet { Name = RDResource.T_Default, Key = null };
+
+        /// <summary>
+        /// The "add new" toolset
+        /// </summary>
+        public static readonly ToolItemSet AddNew = new ToolItemSet { Name = RDResource.T_AddNew, Key = null };
+
+        /// <summary>
+        /// Gets or sets the name
+        /// </summary>
+        public string Name { get; set; }
+
+        /// <summary>
+        /// Gets or sets the key to activate
+        /// </summary>
+        public System.Windows.Forms.Keys? Key { get; set; }
+    }
+    #endregion ToolItemSet
+}

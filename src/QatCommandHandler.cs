@@ -1,0 +1,270 @@
+using System;
+using EnvDTE80;
+using System.ComponentModel.Design;
+using Microsoft.VisualStudio.Shell;
+using Microsoft.VisualStudio.OLE.Interop;
+using EnvDTE;
+using System.Linq;
+using BelnoVia.RapidDesign;
+using BelnoVia.RapidDesign.Common;
+using System.ServiceModel;
+using System.Xml;
+
+internal sealed partial class QatCommandHandler
+{
+
+	private RapidDesignPackage package;
+
+	/// <summary>
+	/// Static, so there is at most one popup across all handler instances; null means none is open.
+	/// </summary>
+	private static MenuHost qatForm;
+
+	private CommandID commandId;
+
+	private OleMenuCommandService commandService;
+
+	/// <summary>
+	/// Blocks a second popup while one is opening or open; it is reset when the popup closes or
+	/// fails to open.
+	/// </summary>
+	private bool isOpening;
+
+	private IDataObject dataObject;
+
+	private bool suppressKeyRepeat;
+
+	private bool isClosing;
+
+	private KeyboardWatcher mouseHook;
+
+	private object syncLock;
+
+	private MenuBase CreateQatPanel(QATType type, ConfigQATGeneral config, bool reactUponDesignTime)
+	{
+		QATType __vb_1 = type;
+		switch (__vb_1)
+		{
+			case QATType.Circle:
+				{
+					CircleQatPanel _gQATCircle = new CircleQatPanel(this.package, qatForm);
+
+					_gQATCircle.SetCenterColor(config.CenterOrBackColor);
+					_gQATCircle.SetOuterColor(config.OuterOrItemColor);
+					_gQATCircle.SetSelectedColor(config.SelectedColor);
+					_gQATCircle.SetCircleDiameter(config.CircleQATSize);
+					_gQATCircle.SetMinDistance(config.CircleQATMinDistance);
+					_gQATCircle.SetShowStatusBar(reactUponDesignTime);
+
+					return _gQATCircle;
+				}
+			case QATType.Grid:
+				{
+					RadialMenu _gGrid = new RadialMenu(qatForm, this.package);
+
+					_gGrid.BackColor(config.CenterOrBackColor);
+					_gGrid.ItemColor(config.OuterOrItemColor);
+					_gGrid.HighlightColor(config.SelectedColor);
+					_gGrid.ItemSize(config.GridQATItemSize);
+					_gGrid.Gap(config.GridQATItemSpacing);
+					_gGrid.ShowCaption(reactUponDesignTime);
+
+					return _gGrid;
+				}
+			case QATType.Mixed:
+				{
+					// The mixed panel holds a fully configured circle and a fully configured grid
+					// and switches between them.
+					CircleQatPanel g_Circle = ((CircleQatPanel)(this.CreateQatPanel(QATType.Circle, config, reactUponDesignTime)));
+
+					RadialMenu g_Grid = ((RadialMenu)(this.CreateQatPanel(QATType.Grid, config, reactUponDesignTime)));
+
+					MixedQatPanel g_Mixed = new MixedQatPanel(qatForm, g_Circle, g_Grid);
+
+					g_Mixed.SetMaxCircleItems(config.MixedQATMaxCircleItems);
+
+					return g_Mixed;
+				}
+			default:
+				{
+					throw new ArgumentException(StringDecoder.DecodeString(992488307));
+				}
+		}
+	}
+
+	private void ActivateProjectItem(System.Drawing.Design.IToolboxService toolboxService, string categoryName, ToolItem item)
+	{
+		if (!string.IsNullOrEmpty(item.ProjectName))
+		{
+			try
+			{
+				EnvDTE.Window window = this.package.GetDte().ToolWindows.SolutionExplorer.Parent;
+				window.Activate();
+
+				UIHierarchyItem solution = this.package.GetDte().ToolWindows.SolutionExplorer.UIHierarchyItems.Item(1);
+
+				foreach (UIHierarchyItem child in solution.UIHierarchyItems)
+				{
+					if (child.Name == item.ProjectName)
+					{
+						child.Select(vsUISelectionType.vsUISelectionTypeSelect);
+
+						// Runs the command once for each direct child of the first hierarchy node
+						// whose name matches the project.
+						this.package.GetDte().ExecuteCommand(StringDecoder.DecodeString(992487957), string.Empty);
+					}
+				}
+			}
+			catch (Exception)
+			{
+			}
+		}
+	}
+
+	private void OnKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+	{
+		if ((this.suppressKeyRepeat == true))
+		{
+			e.SuppressKeyPress = true;
+		}
+	}
+
+	private void OnKeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
+	{
+		this.suppressKeyRepeat = false;
+	}
+
+	private void CloseQatOnMouse(object sender, System.Windows.Forms.MouseEventArgs e)
+	{
+		if (((this.isClosing == false)
+					&& (qatForm != null)))
+		{
+			this.isClosing = true;
+			this.dataObject = null;
+
+			try
+			{
+				foreach (System.Windows.Forms.Keys key in qatForm.GetModifierKeys())
+				{
+					// Bit 0x8000 means the key is down right now; a held modifier sets the flag
+					// that swallows its repeat key presses.
+					if (Convert.ToBoolean(NativeMethods.GetAsyncKeyState((int)key) & 32768))
+					{
+						this.suppressKeyRepeat = true;
+						break;
+					}
+				}
+
+				qatForm.Close();
+				this.isOpening = false;
+
+				// Called after closing the popup and clearing isOpening, and may set dataObject
+				// for the step in finally.
+				this.SelectToolboxItem();
+			}
+
+			catch
+			{
+			}
+
+			finally
+			{
+				// Cleared even when closing fails, so the next ShowQatMenu creates a new form.
+				qatForm = null;
+
+				if ((this.dataObject != null))
+				{
+					try
+					{
+						int effect;
+						NativeMethods.CallNextHook(System.IntPtr.Zero, dataObject, null, 1, out effect);
+					}
+
+					catch
+					{
+					}
+
+					finally
+					{
+						dataObject = null;
+					}
+				}
+
+				// Reset last, so a reentrant call during the steps above returns early.
+				this.isClosing = false;
+			}
+		}
+	}
+
+	private void UpdateMenuCommandEnabled(object sender, EventArgs e)
+	{
+		OleMenuCommand menuEx;
+
+		lock (this.syncLock)
+		{
+			menuEx = ((OleMenuCommand)(sender));
+			menuEx.Enabled = this.IsDesignerReady();
+		}
+	}
+
+	private void ShowQatMenu(object sender, EventArgs e)
+	{
+		DesignerType designerType;
+		ConfigQATTools config;
+		XmlDocument licenseDoc;
+		ConfigQATGeneral current;
+		MenuBase g_QAT;
+
+		lock (this.syncLock)
+		{
+			if (this.isOpening == true)
+			{
+				return;
+			}
+
+			this.isOpening = true;
+
+			try
+			{
+				designerType = this.package.GetDesignerMonitor().GetDesignerType();
+
+				// All three Windows Forms designer kinds share one configuration.
+				if (((designerType == DesignerType.WindowsFormsComponent)
+							|| ((designerType == DesignerType.WindowsFormsControl)
+								|| (designerType == DesignerType.WindowsFormsForm))))
+				{
+					designerType = DesignerType.WindowsFroms;
+				}
+
+				config = ConfigQATTools.GetCurrent(this.package, designerType);
+
+				if (config != null)
+				{
+					licenseDoc = this.package.GetLicenseInfo().LicenseXml;
+					current = ConfigQATGeneral.GetCurrent(this.package);
+					qatForm = new MenuHost();
+					// The status bar or caption shows only when the license is not valid.
+					g_QAT = this.CreateQatPanel(current.QATType, current, !ConfigLoader.IsLicenseValid(licenseDoc));
+
+					qatForm.Register(g_QAT);
+					qatForm.Register((HookBase)this.package.GetKeyboardWatcher());
+					qatForm.Register(config.ToolboxItems);
+					qatForm.Register(config.ModifierKeys);
+
+					qatForm.Show(System.Windows.Forms.NativeWindow.FromHandle(new System.IntPtr(this.package.GetDte().MainWindow.HWnd)));
+				}
+				else
+				{
+					// No configuration for this designer, so nothing opens and the guard is
+					// released.
+					this.isOpening = false;
+				}
+
+			}
+			catch (Exception)
+			{
+				this.isOpening = false;
+			}
+		}
+	}
+}

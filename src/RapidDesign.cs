@@ -1,0 +1,710 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+using BelnoVia.RapidDesign;
+using BelnoVia.RapidDesign.Common;
+
+sealed class RadialMenu : MenuBase
+{
+    readonly MenuHost host;
+    MenuItem[] items;
+    MenuItem selectedShape;
+    Brush backgroundBrush;
+    readonly RapidDesignPackage package;
+    MenuItem[] extras;
+    Size itemSize;
+    int padding;
+    int gap;
+    Color backColor;
+    Color itemColor;
+    Color highlightColor;
+    bool showCaption = true;
+    Point? position = null;
+
+    public RadialMenu(MenuHost host, RapidDesignPackage package)
+    {
+        this.host = host;
+        this.package = package;
+        ItemSize = new Size(100, 30);
+        Padding = 8;
+        Gap = 3;
+        BackColor = Color.Lavender;
+        ItemColor = Color.SkyBlue;
+        HighlightColor = Color.LightYellow;
+        ShowCaption = true;
+    }
+
+    public Size ItemSize
+    {
+        get { return itemSize; }
+        set { itemSize = value; }
+    }
+
+    public int Padding
+    {
+        get { return padding; }
+        set { padding = value; }
+    }
+
+    public int Gap
+    {
+        get { return gap; }
+        set { gap = value; }
+    }
+
+    public Color BackColor
+    {
+        get { return backColor; }
+        set { backColor = value; }
+    }
+
+    public Color ItemColor
+    {
+        get { return itemColor; }
+        set { itemColor = value; }
+    }
+
+    public Color HighlightColor
+    {
+        get { return highlightColor; }
+        set { highlightColor = value; }
+    }
+
+    public bool ShowCaption
+    {
+        get { return showCaption; }
+        set { showCaption = value; }
+    }
+
+    private Size ScaledItemSize
+    {
+        get { return host.ScaleSize(ItemSize); }
+    }
+
+    private int ScaledPadding
+    {
+        get { return host.ScaleSize(Padding); }
+    }
+
+    private int ScaledGap
+    {
+        get { return host.ScaleSize(Gap); }
+    }
+
+    private int ScaledCaptionHeight
+    {
+        get { return host.ScaleSize(30); }
+    }
+
+    /// <summary>
+    /// The first item whose bounds contain the point wins. The host repaints only when the hovered
+    /// item actually changes, which avoids repainting on every mouse move.
+    /// </summary>
+    private void MouseLocation(Point location)
+    {
+        location = host.PointToClient(location);
+        MenuItem _selectedShape = null;
+        foreach (MenuItem ps in items)
+        {
+            if (ps.Bounds.Contains(location))
+            {
+                _selectedShape = ps;
+                break;
+            }
+        }
+        if (!object.ReferenceEquals(_selectedShape, selectedShape))
+        {
+            selectedShape = _selectedShape;
+            host.Refresh();
+        }
+    }
+
+    public void Reset()
+    {
+    }
+
+    public Point? GetPosition()
+    {
+        return position;
+    }
+
+    public void PositionAt(Point? value)
+    {
+        // A null argument means the current cursor position, and the result is stored so a later
+        // Initialize keeps the same spot.
+        position = value ?? Cursor.Position;
+
+        // Only the item grid is centred on the point. The extras row and caption strip are
+        // subtracted first, so they hang below it.
+        int h = host.Height;
+        h -= host.ExtrasArea.Height + host.ExtrasAreaPadding * 2;
+        if (ShowCaption)
+        {
+            h -= ScaledCaptionHeight;
+        }
+        Point pos = position.Value;
+        pos.X -= host.Width / 2;
+        pos.Y -= h / 2;
+        host.Location = pos;
+    }
+
+    public ToolItem SelectedToolItem
+    {
+        get
+        {
+            ToolItem result = null;
+            if (selectedShape != null)
+            {
+                result = selectedShape.Item;
+            }
+            return result;
+        }
+    }
+
+    public void Initialize()
+    {
+        ToolItem[] items = host.Items;
+        if (items != null && items.Length > 0)
+        {
+            Brush _StrongOuterBrush = new SolidBrush(ItemColor);
+            Brush _StrongInnerBrush = new SolidBrush(HighlightColor);
+            this.items = new MenuItem[items.Length];
+
+            int itemCount = items.Length;
+
+            // The grid is near-square: rows = ceil(sqrt(n)) and columns = ceil(n / rows). For
+            // example, 5 items give 3 rows and 2 columns, and 7 items give 3 rows and 3 columns.
+            int rows = (int)Math.Ceiling(Math.Sqrt(itemCount));
+            int columns = (int)Math.Ceiling((double)itemCount / (double)rows);
+
+            bool hasCenter = false;
+            // When both dimensions are odd, a spare slot is added and the grid is recomputed.
+            // hasCenter stays true only if the new grid is still odd by odd. For example, 7 items
+            // become 8 slots in a 3 by 3 grid, so hasCenter is true. 9 items become 10 slots in a
+            // 4 by 3 grid, so hasCenter is false.
+            if (columns % 2 == 1 && rows % 2 == 1)
+            {
+                // Add an additional spot for the center
+                itemCount++;
+                rows = (int)Math.Ceiling(Math.Sqrt(itemCount));
+                columns = (int)Math.Ceiling((double)itemCount / (double)rows);
+                hasCenter = columns % 2 == 1 && rows % 2 == 1;
+            }
+
+            // Neighbouring cells are 2 * gap apart and the outer edge gets padding on each side.
+            // At scale 1 with defaults, 3 columns give 3*100 + 2*6 + 2*8 = 328 pixels.
+            host.Width = columns * ScaledItemSize.Width + Math.Max(0, columns - 1) * (ScaledGap * 2) + 2 * ScaledPadding;
+            host.Height = rows * ScaledItemSize.Height + Math.Max(0, rows - 1) * (ScaledGap * 2) + 2 * ScaledPadding;
+
+            int xAdjustment = 0;
+
+            Size r = host.ExtrasArea;
+            // The extras row holds one more button than ExtraToolItems, because slot 0 is the
+            // default button.
+            int extraCount = host.ExtraToolItems.Length + 1;
+            int extraPadding = host.ExtrasAreaPadding;
+            // This is captured before Height grows, so the extras row starts just below the item
+            // grid.
+            int _extrasAreaHeight = host.Height + extraPadding;
+            int totalExtrasWidth = extraCount * r.Width + Math.Max(0, extraCount - 1) * (extraPadding * 2) + 2 * ScaledPadding;
+
+            int extrasWidthOffset = 0;
+            // If the extras row is wider than the grid, the form is widened and the grid is
+            // shifted right by half the difference. Otherwise the extras row is centred under the
+            // grid.
+            if (totalExtrasWidth > host.Width)
+            {
+                xAdjustment = (totalExtrasWidth - host.Width) / 2;
+                host.Width = totalExtrasWidth;
+            }
+            else if (totalExtrasWidth < host.Width)
+            {
+                extrasWidthOffset = (host.Width - totalExtrasWidth) / 2;
+            }
+
+            // This reserves the extras row plus padding above and below it. PositionAt subtracts
+            // the same amount, so the two must stay in step.
+            host.Height += r.Height + extraPadding * 2;
+
+            extras = new MenuItem[host.ExtraToolItems.Length + 1];
+
+            Rectangle extrasRegion = new Rectangle(extrasWidthOffset + ScaledPadding, _extrasAreaHeight, r.Width, r.Height);
+
+            extras[0] = new MenuItem(new ToolItem() { Name = ToolItemSet.Default.Name },
+                extrasRegion,
+                host.DefaultButtonBrush,
+                host.DefaultButtonSelectedBrush);
+            extras[0].FontSize = host.DefaultFontSize;
+            extras[0].ReserveIconSpace = false;
+            extras[0].TextBrush = host.DefaultTextBrush;
+            extras[0].HoverTextBrush = host.DefaultHoverTextBrush;
+
+            for (int i = 1; i < extras.Length; i++)
+            {
+                string actualName = Localizer.GetKeyText(host.ExtraToolItems[i - 1]);
+                Rectangle area = extrasRegion;
+                area.Offset(i * (r.Width + extraPadding * 2), 0);
+                extras[i] = new MenuItem(new ToolItem { Name = actualName }, area, host.DefaultButtonBrush, host.DefaultButtonSelectedBrush);
+                extras[i].FontSize = host.DefaultFontSize;
+                extras[i].ReserveIconSpace = false;
+                extras[i].TextBrush = host.DefaultTextBrush;
+                extras[i].HoverTextBrush = host.DefaultHoverTextBrush;
+            }
+
+            // The bottom strip is either the caption height or just padding. PositionAt subtracts
+            // the caption height only when ShowCaption is on.
+            if (ShowCaption)
+            {
+                host.Height += ScaledCaptionHeight;
+            }
+            else
+            {
+                host.Height += ScaledPadding;
+            }
+
+            Point _innerLocation = new Point(ScaledPadding, ScaledPadding);
+
+            // This counts the empty cells in the grid. Half of them are used to push the last row
+            // right so it sits centred. For 5 items in a 3 by 2 grid there is 1 empty cell, and
+            // 1/2 = 0 gives no shift.
+            int _fillRowCount = columns * rows - itemCount;
+            int addExtraToRow = _fillRowCount / 2;
+            int skipItemIndex = 0;
+            // skipItemIndex is the layout slot left empty when hasCenter is set. For 8 slots it is
+            // 8/2 + 1 = 5.
+            if (hasCenter)
+            {
+                int adjusted = itemCount / 2;
+                skipItemIndex = (itemCount % 2 == 0 ? 1 : 0) + adjusted;
+            }
+
+            for (int itemIndex = 0; itemIndex < itemCount; itemIndex++)
+            {
+                // itemIndex counts layout slots while _itemIndex counts tool items. After the
+                // skipped slot, the two differ by one.
+                int _itemIndex = itemIndex;
+                if (hasCenter)
+                {
+                    if (itemIndex == skipItemIndex)
+                    {
+                        continue;
+                    }
+                    if (itemIndex > skipItemIndex)
+                    {
+                        _itemIndex--;
+                    }
+                }
+
+                // There may be more slots than items, so layout stops once every item has a cell.
+                if (_itemIndex >= items.Length)
+                {
+                    break;
+                }
+
+                // The row and column come from the slot index, not the item index, so the skipped
+                // slot still takes up a cell.
+                int _rowIndex = itemIndex / columns;
+                int _columnIndex = itemIndex % columns;
+                if (_rowIndex == rows - 1 && addExtraToRow > 0)
+                {
+                    _columnIndex += addExtraToRow;
+                }
+                Rectangle _innerRegion = new Rectangle(_innerLocation, ScaledItemSize);
+                _innerRegion.Offset(_columnIndex * (ScaledItemSize.Width + ScaledGap * 2), _rowIndex * (ScaledItemSize.Height + ScaledGap * 2));
+
+                _innerRegion.Offset(xAdjustment, 0);
+
+                // Each cell shrinks by gap on every side, so the visible space between two items
+                // is 2 * gap.
+                _innerRegion.Inflate(-ScaledGap, -ScaledGap);
+                ToolItem toolItem = items[_itemIndex];
+                MenuItem slice = new MenuItem(toolItem, _innerRegion, _StrongOuterBrush, _StrongInnerBrush);
+                this.items[_itemIndex] = slice;
+            }
+
+        }
+        else
+        {
+            this.items = new MenuItem[0];
+        }
+
+        // Positioning must come after the sizes are set, because it centres using the final Width
+        // and Height. The hover check then picks up an item already under the pointer.
+        PositionAt(position);
+        MouseLocation(Cursor.Position);
+    }
+
+    public void OnMouseMove(MouseEventArgs args)
+    {
+        MouseLocation(args.Location);
+    }
+
+    public void OnPaint(PaintEventArgs args)
+    {
+        host.Region = null;
+        Graphics graphics = args.Graphics;
+        if (backgroundBrush == null)
+        {
+            backgroundBrush = new SolidBrush(BackColor);
+        }
+
+        // Draw the background
+        graphics.SmoothingMode = SmoothingMode.AntiAlias;
+        Pen backgroundPen = Pens.Black;
+        // Width - 1 and Height - 1 keep the one-pixel border inside the client area.
+        Rectangle backgroundRect = new Rectangle(0, 0, host.Width - 1, host.Height - 1);
+        graphics.FillRectangle(backgroundBrush, backgroundRect);
+        graphics.DrawRectangle(backgroundPen, backgroundRect);
+
+        foreach (MenuItem ps in items)
+        {
+            ps.Draw(graphics, object.ReferenceEquals(ps, selectedShape));
+        }
+
+        for (int i = 0; i < extras.Length; i++)
+        {
+            MenuItem item = extras[i];
+            bool highlighted;
+
+            // The default button is lit when no element is selected. Any other button is lit only
+            // when the selection equals its matching extra tool item.
+            if (i == 0 && !host.SelectedElement.HasValue)
+            {
+                highlighted = true;
+            }
+            else if (i > 0 &&
+                host.SelectedElement.HasValue &&
+                host.SelectedElement.Value == host.ExtraToolItems[i - 1])
+            {
+                highlighted = true;
+            }
+            else
+            {
+                highlighted = false;
+            }
+            item.Draw(graphics, highlighted);
+        }
+
+        if (ShowCaption)
+        {
+            Color c = Color.Red;
+            string _message = HelpText.GetCaption(package);
+            Font font = new Font(FontFamily.GenericSansSerif, 7);
+            SizeF size = graphics.MeasureString(_message, font);
+
+            // The caption is centred both ways in the strip at the bottom of the form.
+            int top = host.Height - ScaledCaptionHeight + (int)((ScaledCaptionHeight - size.Height) / 2);
+            int left = (int)((host.Width - size.Width) / 2);
+            graphics.DrawString(_message, font, new SolidBrush(c), left, top);
+        }
+    }
+}
+
+/// <summary>
+/// This is a pie-slice item from center over angle degrees starting at startAngle, with the same
+/// degree convention as FillPie.
+/// </summary>
+sealed class MenuSlice : QatItem
+{
+    readonly MenuHost host;
+    readonly double startAngle;
+    readonly double angle;
+    LineSegment line;
+    LineSegment endline;
+    readonly Rectangle rect;
+    readonly Brush strongInner;
+    ToolItem toolItem;
+
+    public MenuSlice(ToolItem toolItem, Point center, int lineLength, double startAngle, double angle, Brush strongInner, MenuHost host)
+    {
+        this.Item = toolItem;
+        this.startAngle = startAngle;
+        this.angle = angle;
+        this.strongInner = strongInner;
+        this.host = host;
+
+        line = new LineSegment();
+        line.Start = center;
+        line.End = center;
+        line.End.Offset(lineLength, 0);
+        // line runs from the centre to the slice's starting edge, and endline runs to its far
+        // edge.
+        line.End = RotatePoint(center, startAngle, line.End);
+
+        endline = new LineSegment();
+        endline.Start = center;
+        endline.End = line.End;
+        endline.End = RotatePoint(center, angle, endline.End);
+
+        // The pie bounds are the circle of radius lineLength, shrunk by 1 so the fill stays inside
+        // the outline.
+        rect = new Rectangle(center.X - lineLength, center.Y - lineLength, lineLength * 2, lineLength * 2);
+        rect.Inflate(-1, -1);
+    }
+
+    public ToolItem Item
+    {
+        get { return toolItem; }
+        set { toolItem = value; }
+    }
+
+    public void Draw(Graphics g, bool selected)
+    {
+        if (selected)
+        {
+            g.FillPie(strongInner, rect, (float)startAngle, (float)angle);
+        }
+
+        g.DrawLine(Pens.Black, line.Start, line.End);
+
+        float middle = (float)(startAngle + angle / 2);
+        float scale = host.ScaleFactor != SizeF.Empty ? host.ScaleFactor.Width : 1f;
+
+        Image image = Item.Image;
+        int imageOffset = (int)(16f * scale);
+        int imagePadding = (int)(2f * scale);
+        int scaledImageSize = (int)(16f * scale);
+        int textSize = rect.Width / 2;
+        int textWidth = textSize - imageOffset - imagePadding - scaledImageSize;
+
+        // The origin moves to the circle's centre and rotates to the slice's middle angle. The
+        // icon and text are then laid out along the +X axis, and ResetTransform undoes this
+        // afterwards.
+        g.TranslateTransform(rect.X + textSize, textSize);
+        g.RotateTransform(middle);
+
+        int fontSize = 9;
+        Font font = new Font(FontFamily.GenericSansSerif, fontSize);
+        string text = BreakdownHotKey(g, font, Item.Name, textWidth);
+        SizeF textSizeF = g.MeasureString(text, font);
+        int textHeight = (int)textSizeF.Height;
+
+        g.DrawString(text, font, Brushes.Black, new Point(imageOffset + scaledImageSize + imagePadding, -(textHeight / 2)));
+
+        if (image != null)
+        {
+            Rectangle rectangle = new Rectangle(imageOffset, -(scaledImageSize / 2), scaledImageSize, scaledImageSize);
+            g.DrawImage(image, rectangle);
+        }
+
+        g.ResetTransform();
+    }
+
+    private string BreakdownHotKey(Graphics g, Font font, string text, float drawWidth)
+    {
+        // The text is cut one character at a time from the end until its measured width fits
+        // drawWidth. No ellipsis is added.
+        for (SizeF s = g.MeasureString(text, font); s.Width > drawWidth; s = g.MeasureString(text, font))
+        {
+            text = text.Substring(0, text.Length - 1);
+        }
+        return text;
+    }
+
+    /// <summary>
+    /// This is the sum of the distances from the point to both outer ends of the slice. A smaller
+    /// value means the point is closer to this slice.
+    /// </summary>
+    public int HitDistance(Point location)
+    {
+        return (int)(GeometryHelper.Distance(line.End, location) + GeometryHelper.Distance(endline.End, location));
+    }
+
+    static Point RotatePoint(Point center, double angle, Point p)
+    {
+        // The angle is negated and Y is flipped so the rotation works in maths coordinates. In
+        // screen coordinates, where Y points down, a positive angle then turns clockwise. For
+        // example, rotating (10, 0) around the origin by 90 gives (0, 10).
+        angle = -ToRadian(angle);
+        double sinAngle = Math.Sin(angle);
+        double cosAngle = Math.Cos(angle);
+
+        p.Offset(-center.X, -center.Y);
+        p.Y = -p.Y;
+
+        Point newP = p;
+
+        // This uses the copy newP so the new Y is built from the original X, not the one just
+        // changed. The result is truncated to whole pixels.
+        p.X = (int)(newP.X * cosAngle - newP.Y * sinAngle);
+        p.Y = (int)(newP.X * sinAngle + newP.Y * cosAngle);
+
+        p.Y = -p.Y;
+        p.Offset(center.X, center.Y);
+
+        return p;
+    }
+
+    static double ToRadian(double angle)
+    {
+        return angle / 180 * Math.PI;
+    }
+}
+
+/// <summary>
+/// This is a rectangular menu button that shows an optional 16-pixel icon followed by text cut to
+/// fit.
+/// </summary>
+sealed class MenuItem
+{
+    Brush buttonBrush, buttonSelectedBrush;
+    ToolItem toolItem;
+    Rectangle area;
+    int fontSize;
+    bool reserveIconSpace;
+    Brush textBrush;
+    Brush hoverTextBrush;
+
+    public MenuItem(ToolItem toolItem, Rectangle area, Brush buttonBrush, Brush buttonSelectedBrush)
+    {
+        this.Item = toolItem;
+        this.Bounds = area;
+        this.buttonBrush = buttonBrush;
+        this.buttonSelectedBrush = buttonSelectedBrush;
+        this.FontSize = 9;
+        this.ReserveIconSpace = true;
+        this.TextBrush = Brushes.Black;
+        this.HoverTextBrush = Brushes.Black;
+    }
+
+    public ToolItem Item
+    {
+        get { return toolItem; }
+        set { toolItem = value; }
+    }
+
+    public Rectangle Bounds
+    {
+        get { return area; }
+        set { area = value; }
+    }
+
+    public int FontSize
+    {
+        get { return fontSize; }
+        set { fontSize = value; }
+    }
+
+    public bool ReserveIconSpace
+    {
+        get { return reserveIconSpace; }
+        set { reserveIconSpace = value; }
+    }
+
+    public Brush TextBrush
+    {
+        get { return textBrush; }
+        set { textBrush = value; }
+    }
+
+    public Brush HoverTextBrush
+    {
+        get { return hoverTextBrush; }
+        set { hoverTextBrush = value; }
+    }
+
+    public void Draw(Graphics g, bool selected)
+    {
+        if (selected)
+        {
+            g.FillRectangle(buttonSelectedBrush, Bounds);
+        }
+        else
+        {
+            g.FillRectangle(buttonBrush, Bounds);
+        }
+        g.DrawRectangle(Pens.Black, Bounds);
+
+        Image image = Item.Image;
+        int imagePadding = 5;
+        int buttonPadding = 2;
+        int scaledImageSize = 16;
+
+        // Space for the icon is taken off when it is reserved or when an image exists. The text
+        // start is moved by the same amount below.
+        int textWidth = Bounds.Width - imagePadding;
+        if (ReserveIconSpace || image != null)
+        {
+            textWidth = textWidth - buttonPadding - scaledImageSize;
+        }
+
+        Font font = new Font(FontFamily.GenericSansSerif, FontSize);
+        string text = BreakdownHotKey(g, font, Item.Name, textWidth);
+        SizeF textSizeF = g.MeasureString(text, font);
+        int textHeight = (int)textSizeF.Height;
+
+        Point location = Bounds.Location;
+        // The text is centred vertically in the button using the measured height of the cut text.
+        location.Offset(imagePadding, Bounds.Height / 2 - textHeight / 2);
+        if (ReserveIconSpace || image != null)
+        {
+            location.Offset(scaledImageSize + buttonPadding, 0);
+        }
+
+        Brush brush = selected
+            ? HoverTextBrush
+            : TextBrush;
+
+        g.DrawString(text, font, brush, location);
+
+        if (image != null)
+        {
+            Point p = Bounds.Location;
+            p.Offset(imagePadding, Bounds.Height / 2 - scaledImageSize / 2);
+            Rectangle imageRectangle = new Rectangle(p, new Size(scaledImageSize, scaledImageSize));
+            g.DrawImage(image, imageRectangle);
+        }
+    }
+
+    private string BreakdownHotKey(Graphics g, Font font, string text, float drawWidth)
+    {
+        for (SizeF s = g.MeasureString(text, font); s.Width > drawWidth; s = g.MeasureString(text, font))
+        {
+            text = text.Substring(0, text.Length - 1);
+        }
+        return text;
+    }
+}
+
+sealed partial class AboutForm : Form
+{
+    int count;
+
+    public AboutForm()
+    {
+        InitializeComponent();
+    }
+
+    public int Count
+    {
+        get { return count; }
+        set { count = value; }
+    }
+
+    #region Events
+
+    private void AboutForm_Load(object sender, EventArgs e)
+    {
+        // At a count of 25 or more, a different message is shown along with a count line. Below
+        // that, the count line is hidden.
+        if (Count >= 25)
+        {
+            MessageLabel.Text = StringDecoder.DecodeString(992487881);
+            VersionsLabel.Text = Count + StringDecoder.DecodeString(992487479);
+        }
+        else
+        {
+            MessageLabel.Text = StringDecoder.DecodeString(992487493);
+            VersionsLabel.Visible = false;
+        }
+    }
+
+    private void Install_Click(object sender, EventArgs e)
+    {
+        Process.Start(StringDecoder.DecodeString(992487550));
+    }
+
+    #endregion
+}
