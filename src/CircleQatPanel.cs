@@ -257,7 +257,7 @@ internal sealed class CircleQatPanel : MenuBase
 
 			if ((this.circleQATItemHoverred != null))
 			{
-				selectedToolItem = this.circleQATItemHoverred.Item();
+				selectedToolItem = this.circleQATItemHoverred.Item;
 			}
 
 			return selectedToolItem;
@@ -300,10 +300,10 @@ internal sealed class CircleQatPanel : MenuBase
 
 					}, firstSpot, this.mainForm.ItemBackBrush, this.mainForm.ItemHoverBrush);
 
-			this.gridQATItems[0].TextBrush(this.mainForm.ItemTextBrush);
-			this.gridQATItems[0].ReserveIconSpace(false);
-			this.gridQATItems[0].FontSize(this.mainForm.ItemFontSize);
-			this.gridQATItems[0].HoverTextBrush(this.mainForm.ItemHoverTextBrush);
+			this.gridQATItems[0].TextBrush = this.mainForm.ItemTextBrush;
+			this.gridQATItems[0].ReserveIconSpace = false;
+			this.gridQATItems[0].FontSize = this.mainForm.ItemFontSize;
+			this.gridQATItems[0].HoverTextBrush = this.mainForm.ItemHoverTextBrush;
 
 			for (int i = 1; (i < this.gridQATItems.Length); i++)
 			{
@@ -318,10 +318,10 @@ internal sealed class CircleQatPanel : MenuBase
 
 						}, nextSpot, this.mainForm.ItemBackBrush, this.mainForm.ItemHoverBrush);
 
-				this.gridQATItems[i].TextBrush(this.mainForm.ItemTextBrush);
-				this.gridQATItems[i].ReserveIconSpace(false);
-				this.gridQATItems[i].FontSize(this.mainForm.ItemFontSize);
-				this.gridQATItems[i].HoverTextBrush(this.mainForm.ItemHoverTextBrush);
+				this.gridQATItems[i].TextBrush = this.mainForm.ItemTextBrush;
+				this.gridQATItems[i].ReserveIconSpace = false;
+				this.gridQATItems[i].FontSize = this.mainForm.ItemFontSize;
+				this.gridQATItems[i].HoverTextBrush = this.mainForm.ItemHoverTextBrush;
 			}
 
 			int itemCount = toolboxItems.Length;
@@ -375,7 +375,7 @@ internal sealed class CircleQatPanel : MenuBase
 
 		foreach (MenuItem item in this.gridQATItems)
 		{
-			Rectangle r = item.Bounds();
+			Rectangle r = item.Bounds;
 
 			// Grows each box by one pixel so its right and bottom border lines stay inside the
 			// window region.

@@ -12,6 +12,44 @@ using System.Xml;
 internal sealed class ConfigLoader
 {
 	/// <summary>
+	/// Unlicensed uses allowed before the trial gate refuses; AboutForm shows its refusal from this
+	/// count on.
+	/// </summary>
+	public const int TrialUses = 25;
+
+	/// <summary>
+	/// A licence is valid when its document is signed with the product key and holds a profile.
+	/// </summary>
+	public static bool IsLicenseValid(XmlDocument xml)
+	{
+		return VerifySignature(xml) && ReadConfiguration(xml) != null;
+	}
+
+	/// <summary>
+	/// The trial gate: true with a valid licence. Unlicensed, the reminder (AboutForm) refuses from
+	/// the TrialUses-th counted use on, and before that is shown at most once a day.
+	/// </summary>
+	public static bool EnsureLicensed(BelnoVia.RapidDesign.RapidDesignPackage package)
+	{
+		if (IsLicenseValid(package.GetLicenseInfo().LicenseXml))
+		{
+			return true;
+		}
+		BelnoVia.RapidDesign.Configuration.RapidDesignHelpPage usage = package.GetUsageCounter();
+		bool allowed = usage.NumberUseTotal < TrialUses;
+		if (!allowed || usage.LastShowRemainderDate != DateTime.Today)
+		{
+			usage.LastShowRemainderDate = DateTime.Today;
+			usage.SaveSettingsToStorage();
+			using (AboutForm about = new AboutForm())
+			{
+				about.Count = usage.NumberUseTotal;
+				about.ShowDialog();
+			}
+		}
+		return allowed;
+	}
+	/// <summary>
 	/// Returns null, not a partial profile, if any required node is missing or a number fails to
 	/// parse. A missing node makes InnerText throw, which the catch turns into null.
 	/// </summary>

@@ -9,6 +9,7 @@ using BelnoVia.RapidDesign;
 using BelnoVia.RapidDesign.Common;
 using System.ServiceModel;
 using System.Xml;
+using BelnoVia.RapidDesign.Configuration;
 
 internal sealed partial class QatCommandHandler
 {
@@ -38,9 +39,7 @@ internal sealed partial class QatCommandHandler
 
 	private KeyboardWatcher mouseHook;
 
-	private object syncLock;
-
-	private MenuBase CreateQatPanel(QATType type, ConfigQATGeneral config, bool reactUponDesignTime)
+	private MenuBase CreateQatPanel(QATType type, QuickAccessToolboxGeneralPage config, bool reactUponDesignTime)
 	{
 		QATType __vb_1 = type;
 		switch (__vb_1)
@@ -62,12 +61,12 @@ internal sealed partial class QatCommandHandler
 				{
 					RadialMenu _gGrid = new RadialMenu(qatForm, this.package);
 
-					_gGrid.BackColor(config.CenterOrBackColor);
-					_gGrid.ItemColor(config.OuterOrItemColor);
-					_gGrid.HighlightColor(config.SelectedColor);
-					_gGrid.ItemSize(config.GridQATItemSize);
-					_gGrid.Gap(config.GridQATItemSpacing);
-					_gGrid.ShowCaption(reactUponDesignTime);
+					_gGrid.BackColor = config.CenterOrBackColor;
+					_gGrid.ItemColor = config.OuterOrItemColor;
+					_gGrid.HighlightColor = config.SelectedColor;
+					_gGrid.ItemSize = config.GridQATItemSize;
+					_gGrid.Gap = config.GridQATItemSpacing;
+					_gGrid.ShowCaption = reactUponDesignTime;
 
 					return _gGrid;
 				}
@@ -212,7 +211,7 @@ internal sealed partial class QatCommandHandler
 		DesignerType designerType;
 		ConfigQATTools config;
 		XmlDocument licenseDoc;
-		ConfigQATGeneral current;
+		QuickAccessToolboxGeneralPage current;
 		MenuBase g_QAT;
 
 		lock (this.syncLock)
@@ -241,17 +240,18 @@ internal sealed partial class QatCommandHandler
 				if (config != null)
 				{
 					licenseDoc = this.package.GetLicenseInfo().LicenseXml;
-					current = ConfigQATGeneral.GetCurrent(this.package);
+					current = QuickAccessToolboxGeneralPage.GetCurrent(this.package);
 					qatForm = new MenuHost();
 					// The status bar or caption shows only when the license is not valid.
 					g_QAT = this.CreateQatPanel(current.QATType, current, !ConfigLoader.IsLicenseValid(licenseDoc));
 
 					qatForm.Register(g_QAT);
 					qatForm.Register((HookBase)this.package.GetKeyboardWatcher());
+					qatForm.Register((HookBase)this.package.GetMouseHook());
 					qatForm.Register(config.ToolboxItems);
 					qatForm.Register(config.ModifierKeys);
 
-					qatForm.Show(System.Windows.Forms.NativeWindow.FromHandle(new System.IntPtr(this.package.GetDte().MainWindow.HWnd)));
+					qatForm.Show(System.Windows.Forms.NativeWindow.FromHandle(this.package.GetDte().MainWindow.HWnd));
 				}
 				else
 				{

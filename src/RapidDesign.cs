@@ -80,22 +80,22 @@ sealed class RadialMenu : MenuBase
 
     private Size ScaledItemSize
     {
-        get { return host.ScaleSize(ItemSize); }
+        get { return host.ScaleValue(ItemSize); }
     }
 
     private int ScaledPadding
     {
-        get { return host.ScaleSize(Padding); }
+        get { return host.ScaleValue(Padding); }
     }
 
     private int ScaledGap
     {
-        get { return host.ScaleSize(Gap); }
+        get { return host.ScaleValue(Gap); }
     }
 
     private int ScaledCaptionHeight
     {
-        get { return host.ScaleSize(30); }
+        get { return host.ScaleValue(30); }
     }
 
     /// <summary>
@@ -121,25 +121,25 @@ sealed class RadialMenu : MenuBase
         }
     }
 
-    public void Reset()
+    public void ResizeWindow()
     {
     }
 
-    public Point? GetPosition()
+    public Point? GetActivationPoint()
     {
         return position;
     }
 
-    public void PositionAt(Point? value)
+    public void CenterWindowAt(Point? value)
     {
         // A null argument means the current cursor position, and the result is stored so a later
-        // Initialize keeps the same spot.
+        // LoadItems keeps the same spot.
         position = value ?? Cursor.Position;
 
         // Only the item grid is centred on the point. The extras row and caption strip are
         // subtracted first, so they hang below it.
         int h = host.Height;
-        h -= host.ExtrasArea.Height + host.ExtrasAreaPadding * 2;
+        h -= host.GetItemSize().Height + host.GetItemSpacing() * 2;
         if (ShowCaption)
         {
             h -= ScaledCaptionHeight;
@@ -150,7 +150,7 @@ sealed class RadialMenu : MenuBase
         host.Location = pos;
     }
 
-    public ToolItem SelectedToolItem
+    public ToolItem SelectedItem
     {
         get
         {
@@ -163,9 +163,9 @@ sealed class RadialMenu : MenuBase
         }
     }
 
-    public void Initialize()
+    public void LoadItems()
     {
-        ToolItem[] items = host.Items;
+        ToolItem[] items = host.GetToolboxItems();
         if (items != null && items.Length > 0)
         {
             Brush _StrongOuterBrush = new SolidBrush(ItemColor);
@@ -200,11 +200,11 @@ sealed class RadialMenu : MenuBase
 
             int xAdjustment = 0;
 
-            Size r = host.ExtrasArea;
-            // The extras row holds one more button than ExtraToolItems, because slot 0 is the
+            Size r = host.GetItemSize();
+            // The extras row holds one more button than the modifier keys, because slot 0 is the
             // default button.
-            int extraCount = host.ExtraToolItems.Length + 1;
-            int extraPadding = host.ExtrasAreaPadding;
+            int extraCount = host.GetModifierKeys().Length + 1;
+            int extraPadding = host.GetItemSpacing();
             // This is captured before Height grows, so the extras row starts just below the item
             // grid.
             int _extrasAreaHeight = host.Height + extraPadding;
@@ -224,36 +224,36 @@ sealed class RadialMenu : MenuBase
                 extrasWidthOffset = (host.Width - totalExtrasWidth) / 2;
             }
 
-            // This reserves the extras row plus padding above and below it. PositionAt subtracts
+            // This reserves the extras row plus padding above and below it. CenterWindowAt subtracts
             // the same amount, so the two must stay in step.
             host.Height += r.Height + extraPadding * 2;
 
-            extras = new MenuItem[host.ExtraToolItems.Length + 1];
+            extras = new MenuItem[host.GetModifierKeys().Length + 1];
 
             Rectangle extrasRegion = new Rectangle(extrasWidthOffset + ScaledPadding, _extrasAreaHeight, r.Width, r.Height);
 
             extras[0] = new MenuItem(new ToolItem() { Name = ToolItemSet.Default.Name },
                 extrasRegion,
-                host.DefaultButtonBrush,
-                host.DefaultButtonSelectedBrush);
-            extras[0].FontSize = host.DefaultFontSize;
+                host.ItemBackBrush,
+                host.ItemHoverBrush);
+            extras[0].FontSize = host.ItemFontSize;
             extras[0].ReserveIconSpace = false;
-            extras[0].TextBrush = host.DefaultTextBrush;
-            extras[0].HoverTextBrush = host.DefaultHoverTextBrush;
+            extras[0].TextBrush = host.ItemTextBrush;
+            extras[0].HoverTextBrush = host.ItemHoverTextBrush;
 
             for (int i = 1; i < extras.Length; i++)
             {
-                string actualName = Localizer.GetKeyText(host.ExtraToolItems[i - 1]);
+                string actualName = Localizer.GetKeyName(host.GetModifierKeys()[i - 1]);
                 Rectangle area = extrasRegion;
                 area.Offset(i * (r.Width + extraPadding * 2), 0);
-                extras[i] = new MenuItem(new ToolItem { Name = actualName }, area, host.DefaultButtonBrush, host.DefaultButtonSelectedBrush);
-                extras[i].FontSize = host.DefaultFontSize;
+                extras[i] = new MenuItem(new ToolItem { Name = actualName }, area, host.ItemBackBrush, host.ItemHoverBrush);
+                extras[i].FontSize = host.ItemFontSize;
                 extras[i].ReserveIconSpace = false;
-                extras[i].TextBrush = host.DefaultTextBrush;
-                extras[i].HoverTextBrush = host.DefaultHoverTextBrush;
+                extras[i].TextBrush = host.ItemTextBrush;
+                extras[i].HoverTextBrush = host.ItemHoverTextBrush;
             }
 
-            // The bottom strip is either the caption height or just padding. PositionAt subtracts
+            // The bottom strip is either the caption height or just padding. CenterWindowAt subtracts
             // the caption height only when ShowCaption is on.
             if (ShowCaption)
             {
@@ -332,16 +332,16 @@ sealed class RadialMenu : MenuBase
 
         // Positioning must come after the sizes are set, because it centres using the final Width
         // and Height. The hover check then picks up an item already under the pointer.
-        PositionAt(position);
+        CenterWindowAt(position);
         MouseLocation(Cursor.Position);
     }
 
-    public void OnMouseMove(MouseEventArgs args)
+    public void HandleMouseMove(MouseEventArgs args)
     {
         MouseLocation(args.Location);
     }
 
-    public void OnPaint(PaintEventArgs args)
+    public void HandlePaint(PaintEventArgs args)
     {
         host.Region = null;
         Graphics graphics = args.Graphics;
@@ -370,13 +370,13 @@ sealed class RadialMenu : MenuBase
 
             // The default button is lit when no element is selected. Any other button is lit only
             // when the selection equals its matching extra tool item.
-            if (i == 0 && !host.SelectedElement.HasValue)
+            if (i == 0 && !host.GetPressedModifier().HasValue)
             {
                 highlighted = true;
             }
             else if (i > 0 &&
-                host.SelectedElement.HasValue &&
-                host.SelectedElement.Value == host.ExtraToolItems[i - 1])
+                host.GetPressedModifier().HasValue &&
+                host.GetPressedModifier().Value == host.GetModifierKeys()[i - 1])
             {
                 highlighted = true;
             }
@@ -460,7 +460,7 @@ sealed class MenuSlice : QatItem
         g.DrawLine(Pens.Black, line.Start, line.End);
 
         float middle = (float)(startAngle + angle / 2);
-        float scale = host.ScaleFactor != SizeF.Empty ? host.ScaleFactor.Width : 1f;
+        float scale = host.GetScaleFactor() != SizeF.Empty ? host.GetScaleFactor().Width : 1f;
 
         Image image = Item.Image;
         int imageOffset = (int)(16f * scale);

@@ -11,6 +11,7 @@ using BelnoVia.RapidDesign.Common;
 using System.Diagnostics;
 using System.Drawing.Design;
 using System.Linq;
+using BelnoVia.RapidDesign.Configuration;
 
 internal sealed partial class LowLevelMouseHook : HookBase
 {
@@ -27,6 +28,7 @@ internal sealed partial class LowLevelMouseHook : HookBase
 			if (nCode >= 0 &&
 				(buttonPressedHandlers != null ||
 				 ButtonReleased != null ||
+				 MouseMoved != null ||
 				 MouseWheel != null))
 			{
 				MouseButtons button = MouseButtons.None;
@@ -102,7 +104,7 @@ internal sealed partial class LowLevelMouseHook : HookBase
 			        }
 					switch (eventType) { 
 						case MouseAction.Move:
-							RaiseMouseWheel(arg);
+							RaiseMouseMoved(arg);
 							break;
 						case MouseAction.Down:
 							RaiseButtonPressed(arg);
@@ -113,7 +115,7 @@ internal sealed partial class LowLevelMouseHook : HookBase
 							break;
 
 						case MouseAction.Wheel:
-							RaiseMouseMoved(arg);
+							RaiseMouseWheel(arg);
 							break;
 
 						default:
@@ -262,7 +264,7 @@ internal sealed partial class QatCommandHandler
 			// then searches whichever tab name was resolved.
 			if (!toolbox.CategoryNames.Cast<string>().Contains(tabName))
 			{
-				ConfigQATGeneral config = ConfigQATGeneral.GetCurrent(package);
+				QuickAccessToolboxGeneralPage config = QuickAccessToolboxGeneralPage.GetCurrent(package);
 				if (config.AutoToolboxPopulate)
 				{
 					ActivateProjectItem(toolbox, tabName, item);

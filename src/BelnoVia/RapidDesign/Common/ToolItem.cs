@@ -48,6 +48,10 @@ namespace BelnoVia.RapidDesign.Common
         [System.Xml.Serialization.XmlAttribute("Image")]
         public byte[] ImageBytes {
             get {
+                // An item with no icon writes no attribute; the converter has no bytes for null.
+                if (Image == null) {
+                    return null;
+                }
                 TypeConverter c = TypeDescriptor.GetConverter(typeof(Bitmap));
                 return (byte[]) c.ConvertTo(Image, typeof(byte[]));
             }

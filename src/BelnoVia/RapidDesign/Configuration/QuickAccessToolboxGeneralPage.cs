@@ -46,6 +46,14 @@ namespace BelnoVia.RapidDesign.Configuration
             MixedQATMaxCircleItems = 8;
         }
 
+        /// <summary>
+        /// The package's General page, loaded from storage on first use.
+        /// </summary>
+        public static QuickAccessToolboxGeneralPage GetCurrent(RapidDesignPackage package)
+        {
+            return (QuickAccessToolboxGeneralPage)package.GetDialogPage(typeof(QuickAccessToolboxGeneralPage));
+        }
+
         #region (General)
 
         [DefaultValue(true)]

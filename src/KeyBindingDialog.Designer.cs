@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+internal sealed partial class KeyBindingDialog
+{
+	private void InitializeComponent()
+	{
+	}
+}
