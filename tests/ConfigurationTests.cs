@@ -13,7 +13,7 @@ public class ConfigurationTests
 	[Fact]
 	public void GeneralPageKeepsSavedValuesAndRefusesBadOnes()
 	{
-		DialogPage.SettingsFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+		DialogPage.SettingsFile = TestHost.SettingsFile;
 		QuickAccessToolboxGeneralPage page = new QuickAccessToolboxGeneralPage();
 		page.QATType = QATType.Grid;
 		page.GridQATItemSpacing = 7;
@@ -29,6 +29,7 @@ public class ConfigurationTests
 		ArgumentException error = Assert.Throws<ArgumentException>(() => loaded.GridQATItemSize = new System.Drawing.Size(0, 30));
 		Assert.Equal(BelnoVia.RapidDesign.RDResource.Err_ItemSize, error.Message);
 		Assert.Equal(new System.Drawing.Size(100, 30), loaded.GridQATItemSize);
+		loaded.ResetSettings();
 	}
 
 	[Fact]
