@@ -79,8 +79,10 @@ namespace Microsoft.VisualStudio.Shell
 
 		private static XDocument LoadFile()
 		{
+			// Read through a stream: Mono's Uri parsing of some file paths does not return.
 			if (SettingsFile != null && File.Exists(SettingsFile))
-				return XDocument.Load(SettingsFile);
+				using (Stream stream = File.OpenRead(SettingsFile))
+					return XDocument.Load(stream);
 			return new XDocument(new XElement("Settings"));
 		}
 
@@ -110,7 +112,8 @@ namespace Microsoft.VisualStudio.Shell
 				GetStoredProperties().Select(p => new XElement("Property", new XAttribute("Name", p.Name),
 					p.Converter.ConvertToInvariantString(p.GetValue(this))))));
 			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(SettingsFile)));
-			document.Save(SettingsFile);
+			using (Stream stream = File.Create(SettingsFile))
+				document.Save(stream);
 		}
 
 		/// <summary>
