@@ -5,6 +5,7 @@
  * windows' mouse and key messages to the installed hooks, as Windows does.
  */
 #include <stdint.h>
+#include <stdlib.h>
 
 typedef int (*HOOKPROC)(int nCode, int wParam, intptr_t lParam);
 
@@ -30,6 +31,56 @@ typedef struct {
 static int hook_types[MAX_HOOKS + 1];
 static HOOKPROC hook_procs[MAX_HOOKS + 1];
 static unsigned char key_down[256];
+static int last_drop;
+
+/*
+ * A data object as ole32 hands it out: IUnknown, then the IDataObject methods, none of which the
+ * drag-drop here reads; it carries the host's cookie for the data it stands for.
+ */
+typedef struct DataObject {
+	void **vtbl;
+	int refs;
+	int cookie;
+} DataObject;
+
+static long QueryInterface(DataObject *self, void *iid, void **object)
+{
+	*object = self;
+	self->refs++;
+	return 0;
+}
+
+static unsigned long AddRef(DataObject *self)
+{
+	return ++self->refs;
+}
+
+static unsigned long Release(DataObject *self)
+{
+	return --self->refs;
+}
+
+static long NotImplemented(void)
+{
+	return 0x80004001L; /* E_NOTIMPL */
+}
+
+static void *data_object_vtbl[12] = {
+	QueryInterface, AddRef, Release,
+	NotImplemented, NotImplemented, NotImplemented, NotImplemented,
+	NotImplemented, NotImplemented, NotImplemented, NotImplemented,
+	NotImplemented
+};
+
+/* A new data object for the host's cookie (not freed: a host hands out a few). */
+void *StandInCreateDataObject(int cookie)
+{
+	DataObject *object = malloc(sizeof(DataObject));
+	object->vtbl = data_object_vtbl;
+	object->refs = 1;
+	object->cookie = cookie;
+	return object;
+}
 
 /* Handles are 1..MAX_HOOKS; a free slot has no procedure. */
 int SetWindowsHookEx(int idHook, HOOKPROC lpfn, void *hMod, int dwThreadId)
@@ -74,11 +125,18 @@ short GetAsyncKeyState(int vKey)
 	return (vKey >= 0 && vKey < 256 && key_down[vKey]) ? (short)0x8000 : 0;
 }
 
-/* The drop always lands, with the first allowed effect. */
-int DoDragDrop(void *pDataObj, void *pDropSource, int dwOKEffects, int *pdwEffect)
+/* The drop always lands, with the first allowed effect; the host reads which data was dropped. */
+int DoDragDrop(DataObject *pDataObj, void *pDropSource, int dwOKEffects, int *pdwEffect)
 {
 	*pdwEffect = dwOKEffects & -dwOKEffects;
+	last_drop = pDataObj == 0 ? 0 : pDataObj->cookie;
 	return DRAGDROP_S_DROP;
+}
+
+/* The cookie of the data object dropped last, or 0. */
+int StandInLastDrop(void)
+{
+	return last_drop;
 }
 
 /* Delivers a mouse message at a screen point to the mouse hooks; non-zero means swallowed. */

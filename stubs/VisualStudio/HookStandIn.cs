@@ -14,6 +14,7 @@ namespace VisualStudio
 		[DllImport("user32.dll")]
 		private static extern int StandInSendKey(int key, int up);
 
+
 		/// <summary>
 		/// A mouse message at a screen point: the cursor moves there and the mouse hooks see it.
 		/// Returns true when a hook swallowed it.

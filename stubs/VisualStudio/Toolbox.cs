@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing.Design;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using BelnoVia.RapidDesign.Common;
 
@@ -21,6 +22,7 @@ namespace VisualStudio
 		private readonly List<Tab> tabs = new List<Tab>();
 		private readonly TreeView view = new TreeView();
 		private ToolboxItem selectedItem;
+		private readonly List<ToolboxItem> handedOut = new List<ToolboxItem>();
 
 		public Toolbox()
 		{
@@ -103,12 +105,33 @@ namespace VisualStudio
 		// IVsToolbox2
 
 		/// <summary>
-		/// The data object of the selected item, or none.
+		/// The data object of the selected item, or none: an ole32 data object whose cookie names
+		/// the item.
 		/// </summary>
 		public int GetData(out Microsoft.VisualStudio.OLE.Interop.IDataObject data)
 		{
-			data = selectedItem == null ? null : ForwardingProxy.Create<Microsoft.VisualStudio.OLE.Interop.IDataObject>(selectedItem);
+			data = null;
+			if (selectedItem != null)
+			{
+				handedOut.Add(selectedItem);
+				data = (Microsoft.VisualStudio.OLE.Interop.IDataObject)Marshal.GetObjectForIUnknown(StandInCreateDataObject(handedOut.Count));
+			}
 			return 0;
 		}
+
+		/// <summary>
+		/// The item whose data object was dropped last through DoDragDrop, or null.
+		/// </summary>
+		public ToolboxItem GetDroppedItem()
+		{
+			int cookie = StandInLastDrop();
+			return cookie == 0 ? null : handedOut[cookie - 1];
+		}
+
+		[DllImport("ole32.dll")]
+		private static extern IntPtr StandInCreateDataObject(int cookie);
+
+		[DllImport("ole32.dll")]
+		private static extern int StandInLastDrop();
 	}
 }
