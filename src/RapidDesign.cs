@@ -272,12 +272,11 @@ sealed class RadialMenu : MenuBase
             int _fillRowCount = columns * rows - itemCount;
             int addExtraToRow = _fillRowCount / 2;
             int skipItemIndex = 0;
-            // skipItemIndex is the layout slot left empty when hasCenter is set. For 8 slots it is
-            // 8/2 + 1 = 5.
+            // skipItemIndex is the layout slot left empty when hasCenter is set: the centre cell,
+            // under the pointer when the grid opens. In a 3 by 3 grid it is 9/2 = 4.
             if (hasCenter)
             {
-                int adjusted = itemCount / 2;
-                skipItemIndex = (itemCount % 2 == 0 ? 1 : 0) + adjusted;
+                skipItemIndex = rows * columns / 2;
             }
 
             for (int itemIndex = 0; itemIndex < itemCount; itemIndex++)

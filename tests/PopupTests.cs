@@ -1,7 +1,9 @@
 using System;
+using System.ComponentModel.Design;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using Timer = System.Windows.Forms.Timer;
 using BelnoVia.RapidDesign;
 using BelnoVia.RapidDesign.Common;
 using VisualStudio;
@@ -43,7 +45,7 @@ public class PopupTests
 				ToolboxItems = new[] { new[] { Item("Button", common), Item("Label", common), Item("TextBox", common) }, new[] { Item("CheckBox", common) } }
 			};
 			ConfigQATTools.SetCurrent(DesignerType.WindowsFroms, config);
-			package.GetUsageCounter().LastShowRemainderDate = DateTime.Today;
+			SetUsage(package, 5, DateTime.Today);
 			int uses = package.GetUsageCounter().NumberUseTotal;
 			host.Documents.SelectedIndex = 0;
 
@@ -79,7 +81,7 @@ public class PopupTests
 			RapidDesignPackage package = (RapidDesignPackage)host.Package;
 			string standard = ToolboxIDMap.CategoryGuid_AspNetFormsControls + ".Standard";
 			ConfigQATTools.SetCurrent(DesignerType.AspNet, new ConfigQATTools { ToolboxItems = new[] { new[] { Item("TextBox", standard), Item("Label", standard) } } });
-			package.GetUsageCounter().LastShowRemainderDate = DateTime.Today;
+			SetUsage(package, 0, DateTime.Today);
 			host.Documents.SelectedIndex = 1;
 
 			Point centre = DesignerCentre(host, host.AspNetDocument);
@@ -92,6 +94,122 @@ public class PopupTests
 			Assert.Equal("TextBox", host.Toolbox.GetSelectedToolboxItem().DisplayName);
 			Assert.Equal("System.Web.UI.WebControls.TextBox", host.Toolbox.GetSelectedToolboxItem().TypeName);
 			Assert.Same(host.Toolbox.GetSelectedToolboxItem(), host.Toolbox.GetDroppedItem());
+		});
+	}
+
+	/// <summary>
+	/// One use over the Windows Forms designer: press at its centre, hover the first slice, release.
+	/// Returns the use count shown by a trial reminder that the use brought up (closed at once), or
+	/// null when none showed.
+	/// </summary>
+	private static int? UseOverDesigner(VisualStudioHost host)
+	{
+		int? shown = null;
+		Timer closer = new Timer { Interval = 50 };
+		closer.Tick += delegate
+		{
+			AboutForm about = Application.OpenForms.OfType<AboutForm>().FirstOrDefault();
+			if (about != null && about.Visible)
+			{
+				shown = about.Count;
+				about.Close();
+			}
+		};
+		closer.Start();
+		Point centre = DesignerCentre(host, host.WinFormsDocument);
+		HookStandIn.SendMouse(MiddleDown, centre);
+		HookStandIn.SendMouse(MouseMove, new Point(centre.X + 69, centre.Y - 40));
+		HookStandIn.SendMouse(MiddleUp, new Point(centre.X + 69, centre.Y - 40));
+		closer.Dispose();
+		return shown;
+	}
+
+	/// <summary>
+	/// The stored use count and reminder date, as earlier uses left them.
+	/// </summary>
+	private static void SetUsage(RapidDesignPackage package, int uses, DateTime? lastReminder)
+	{
+		package.GetUsageCounter().NumberUseTotal = uses;
+		package.GetUsageCounter().LastShowRemainderDate = lastReminder;
+		package.GetUsageCounter().SaveSettingsToStorage();
+	}
+
+	private static RapidDesignPackage PrepareWinForms(VisualStudioHost host, int uses, DateTime? lastReminder)
+	{
+		RapidDesignPackage package = (RapidDesignPackage)host.Package;
+		string common = ToolboxIDMap.CategoryGuid_AllWinFormsControls + ".Common";
+		ConfigQATTools.SetCurrent(DesignerType.WindowsFroms, new ConfigQATTools { ToolboxItems = new[] { new[] { Item("Button", common), Item("Label", common), Item("TextBox", common) } } });
+		SetUsage(package, uses, lastReminder);
+		host.Documents.SelectedIndex = 0;
+		host.Toolbox.SetSelectedToolboxItem(null);
+		return package;
+	}
+
+	[Fact]
+	public void TrialRefusesTheTwentyFifthUseWithTheReminder()
+	{
+		TestHost.Run(() =>
+		{
+			VisualStudioHost host = TestHost.Host;
+			PrepareWinForms(host, 24, DateTime.Today);
+			Assert.Equal(25, UseOverDesigner(host));
+			Assert.Null(host.Toolbox.GetSelectedToolboxItem());
+		});
+	}
+
+	[Fact]
+	public void TrialRemindsOnceADayAndAllows()
+	{
+		TestHost.Run(() =>
+		{
+			VisualStudioHost host = TestHost.Host;
+			RapidDesignPackage package = PrepareWinForms(host, 3, DateTime.Today.AddDays(-1));
+			Assert.Equal(4, UseOverDesigner(host));
+			Assert.Equal("Button", host.Toolbox.GetSelectedToolboxItem().DisplayName);
+			Assert.Equal(DateTime.Today, package.GetUsageCounter().LastShowRemainderDate);
+			Assert.Null(UseOverDesigner(host));
+		});
+	}
+
+	[Fact]
+	public void NoPopupOutsideTheDesignerOrWithoutOne()
+	{
+		TestHost.Run(() =>
+		{
+			VisualStudioHost host = TestHost.Host;
+			RapidDesignPackage package = PrepareWinForms(host, 0, DateTime.Today);
+			IMenuCommandService commands = (IMenuCommandService)((IServiceProvider)package).GetService(typeof(IMenuCommandService));
+			MenuCommand command = commands.FindCommand(new CommandID(CommandSet.CommandSetGuid, 257));
+
+			HookStandIn.SendMouse(MiddleDown, host.Toolbox.View.PointToScreen(new Point(10, 10)));
+			Assert.Null(OpenPopup());
+			HookStandIn.SendMouse(MiddleUp, host.Toolbox.View.PointToScreen(new Point(10, 10)));
+			Assert.Equal(3, command.OleStatus);
+
+			host.DesignerEvents.Activate(null);
+			Assert.Equal(1, command.OleStatus);
+			HookStandIn.SendMouse(MiddleDown, DesignerCentre(host, host.WinFormsDocument));
+			Assert.Null(OpenPopup());
+			HookStandIn.SendMouse(MiddleUp, DesignerCentre(host, host.WinFormsDocument));
+			host.ActivateDocument();
+		});
+	}
+
+	[Fact]
+	public void DefaultConfigurationOpensAndSelectsNothing()
+	{
+		TestHost.Run(() =>
+		{
+			VisualStudioHost host = TestHost.Host;
+			PrepareWinForms(host, 0, DateTime.Today);
+			ConfigurationTests.ClearCurrentConfigurations();
+			Point centre = DesignerCentre(host, host.WinFormsDocument);
+			HookStandIn.SendMouse(MiddleDown, centre);
+			Assert.Equal(8, OpenPopup().GetToolboxItems().Length);
+			HookStandIn.SendMouse(MouseMove, new Point(centre.X + 69, centre.Y - 40));
+			HookStandIn.SendMouse(MiddleUp, new Point(centre.X + 69, centre.Y - 40));
+			Assert.Null(OpenPopup());
+			Assert.Null(host.Toolbox.GetSelectedToolboxItem());
 		});
 	}
 }

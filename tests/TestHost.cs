@@ -52,13 +52,14 @@ internal static class TestHost
 		}
 	}
 
+	/// <summary>
+	/// Runs the step on the host's thread; a step that does not end within a minute fails.
+	/// </summary>
 	public static void Run(Action action)
 	{
-		Host.MainForm.Invoke(action);
-	}
-
-	public static T Run<T>(Func<T> function)
-	{
-		return (T)Host.MainForm.Invoke(function);
+		IAsyncResult result = Host.MainForm.BeginInvoke(action);
+		if (!result.AsyncWaitHandle.WaitOne(60000))
+			throw new TimeoutException("The host's thread did not finish the step");
+		Host.MainForm.EndInvoke(result);
 	}
 }
