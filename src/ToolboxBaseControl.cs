@@ -76,7 +76,7 @@ internal abstract partial class ToolboxBaseControl : UserControl
 	protected ConfigQATTools QatConfig;
 
 	/// <summary>
-	/// Starts false; nothing in this type sets it.
+	/// Starts false; set once the toolbox items are loaded.
 	/// </summary>
 	protected bool IsInitialized;
 

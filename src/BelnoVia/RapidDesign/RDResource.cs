@@ -10,6 +10,7 @@ namespace BelnoVia.RapidDesign
         public const string Err_ItemSize = "The item width and height must be at least 1.";
         public const string Err_SpacingMustBeAtLeast0 = "The item spacing must be at least 0.";
         public const string Err_MaxItemsMustBeAtLeast0 = "The maximum number of circle items must be at least 0.";
+        public const string Err_SelectKey = "Choose a key for the group.";
         public const string T_Default = "Default";
         public const string T_AddNew = "Add new...";
         public const string T_TrialUses = "Unregistered trial: used {0} of {1} times.";

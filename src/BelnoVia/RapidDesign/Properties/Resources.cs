@@ -11,6 +11,13 @@ namespace BelnoVia.RapidDesign.Properties
         public const string ConnectQATConfigTitle = "Loading the toolbox items...";
 
         /// <summary>
+        /// Addresses of the help links. The product's own addresses are hidden strings: these are
+        /// placeholders.
+        /// </summary>
+        public const string HelpAddress = "https://rapiddesign.example/help";
+        public const string HomeAddress = "https://rapiddesign.example/";
+
+        /// <summary>
         /// Visual Studio version strings (DTE.Version).
         /// </summary>
         public const string VisualStudio2010Edition_RS = "10.0";
