@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
+using System.Xml;
 using BelnoVia.RapidDesign.Common;
 using BelnoVia.RapidDesign.Configuration;
 using Microsoft.VisualStudio.Shell;
@@ -71,6 +72,42 @@ public class ConfigurationTests
 		ConfigQATTools.SetCurrent(DesignerType.WindowsFroms, config);
 		Assert.Same(config, ConfigQATTools.GetCurrent(new ConfigQATTools().GetXml(), DesignerType.WindowsFroms));
 		Assert.Null(ConfigQATTools.GetCurrent((string)null, DesignerType.Unsupported));
+	}
+
+	/// <summary>
+	/// A licence profile; the extra text goes before its end.
+	/// </summary>
+	internal static string Profile(string extra)
+	{
+		return "<JobProfile><Code>C1</Code><Name>Job</Name><CodeType>2</CodeType>"
+			+ "<DB><Provider>P</Provider><ConnectionString>S</ConnectionString></DB>" + extra + "</JobProfile>";
+	}
+
+	private static XmlDocument Document(string xml)
+	{
+		XmlDocument document = new XmlDocument();
+		document.LoadXml(xml);
+		return document;
+	}
+
+	[Fact]
+	public void ReadConfigurationNeedsTheRequiredNodesAndKeepsTheDefaultDelay()
+	{
+		AppConfig profile = ConfigLoader.ReadConfiguration(Document(Profile("<DelayedTime>250</DelayedTime>")));
+		Assert.Equal("C1", profile.JoBCode);
+		Assert.Equal(2, (int)profile.CodeType);
+		Assert.Equal(250, profile.DelayedMillisecondTime);
+		Assert.Equal(new AppConfig().DelayedMillisecondTime, ConfigLoader.ReadConfiguration(Document(Profile(""))).DelayedMillisecondTime);
+		Assert.Null(ConfigLoader.ReadConfiguration(Document(Profile("").Replace("<Name>Job</Name>", ""))));
+		Assert.Null(ConfigLoader.ReadConfiguration(Document(Profile("").Replace("<CodeType>2</CodeType>", "<CodeType>Two</CodeType>"))));
+	}
+
+	[Fact]
+	public void LicenceWithoutTheProductSignatureIsRefused()
+	{
+		Assert.False(ConfigLoader.IsLicenseValid(Document(Profile(""))));
+		Assert.False(ConfigLoader.IsLicenseValid(Document(Profile("<Signature xmlns=\"http://www.w3.org/2000/09/xmldsig#\"><SignedInfo /></Signature>"))));
+		Assert.False(ConfigLoader.IsLicenseValid(null));
 	}
 }
 

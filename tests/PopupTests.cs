@@ -102,7 +102,7 @@ public class PopupTests
 	/// Returns the use count shown by a trial reminder that the use brought up (closed at once), or
 	/// null when none showed.
 	/// </summary>
-	private static int? UseOverDesigner(VisualStudioHost host)
+	internal static int? UseOverDesigner(VisualStudioHost host)
 	{
 		int? shown = null;
 		Timer closer = new Timer { Interval = 50 };
@@ -134,7 +134,7 @@ public class PopupTests
 		package.GetUsageCounter().SaveSettingsToStorage();
 	}
 
-	private static RapidDesignPackage PrepareWinForms(VisualStudioHost host, int uses, DateTime? lastReminder)
+	internal static RapidDesignPackage PrepareWinForms(VisualStudioHost host, int uses, DateTime? lastReminder)
 	{
 		RapidDesignPackage package = (RapidDesignPackage)host.Package;
 		string common = ToolboxIDMap.CategoryGuid_AllWinFormsControls + ".Common";

@@ -1,0 +1,80 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+using BelnoVia.RapidDesign;
+using BelnoVia.RapidDesign.Common;
+using BelnoVia.RapidDesign.Configuration;
+using VisualStudio;
+using Xunit;
+using Timer = System.Windows.Forms.Timer;
+
+public class InfoPageTests
+{
+	private static T Find<T>(Control root, string name) where T : Control
+	{
+		return (T)root.Controls.Find(name, true).Single();
+	}
+
+	[Fact]
+	public void HelpPageShowsTheUsesAsTheyHappen()
+	{
+		TestHost.Run(() =>
+		{
+			VisualStudioHost host = TestHost.Host;
+			RapidDesignPackage package = PopupTests.PrepareWinForms(host, 7, DateTime.Today);
+			using (OptionsDialog dialog = new OptionsDialog(package))
+			{
+				dialog.Show(host.MainForm);
+				Label title = Find<Label>(dialog.ShowPage(typeof(RapidDesignHelpPage)), "TitleLabel");
+				PopupTests.UseOverDesigner(host);
+				PopupTests.UseOverDesigner(host);
+				Assert.StartsWith("Used 9 times", title.Text);
+				Assert.Contains(package.GetUsageCounter().FirstUseDate.Value.ToShortDateString(), title.Text);
+				dialog.Close();
+			}
+		});
+	}
+
+	[Fact]
+	public void RegistrationPageStoresAnEnteredLicenceAndShowsItNotValid()
+	{
+		TestHost.Run(() =>
+		{
+			VisualStudioHost host = TestHost.Host;
+			string licence = ConfigurationTests.Profile("<DelayedTime>5</DelayedTime>") .Replace("</JobProfile>", "<Signature>AAAA</Signature></JobProfile>");
+			bool refused = false;
+			Timer answer = new Timer { Interval = 50 };
+			answer.Tick += delegate
+			{
+				XmlEditorForm editor = Application.OpenForms.OfType<XmlEditorForm>().FirstOrDefault();
+				if (editor == null || !editor.Visible)
+					return;
+				MaskedTextBox text = Find<MaskedTextBox>(editor, "_valueMaskedTextBox");
+				if (!refused)
+				{
+					text.Text = "not a document";
+					Find<Button>(editor, "_okButton").PerformClick();
+					refused = editor.Visible && editor.GetXmlDocument() == null;
+					text.Text = licence;
+				}
+				Find<Button>(editor, "_okButton").PerformClick();
+			};
+			using (OptionsDialog dialog = new OptionsDialog(host.Package))
+			{
+				dialog.Show(host.MainForm);
+				Control page = dialog.ShowPage(typeof(RapidDesignRegistrationPage));
+				answer.Start();
+				Find<Button>(page, "enterButton").PerformClick();
+				answer.Dispose();
+				Assert.True(refused);
+				Assert.Equal("The licence is not valid.", Find<Label>(page, "statusLabel").Text);
+				dialog.DialogResult = DialogResult.Cancel;
+				dialog.Close();
+			}
+			RapidDesignRegistrationPage restarted = new RapidDesignRegistrationPage();
+			restarted.LoadSettingsFromStorage();
+			Assert.Equal(licence, restarted.LicenseXmlString);
+		});
+	}
+}
