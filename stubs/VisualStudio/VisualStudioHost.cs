@@ -31,7 +31,8 @@ namespace VisualStudio
 			vsToolbox = ForwardingProxy.Create<IVsToolbox2>(Toolbox, typeof(IVsToolbox3));
 
 			PropertyGrid = new PropertyGrid { Dock = DockStyle.Fill };
-			Panel properties = new Panel { Dock = DockStyle.Right, Width = 280 };
+			Panel properties = new Panel { Dock = DockStyle.Right, Width = 280, Text = "Properties" };
+			PropertiesWindow = properties;
 			properties.Controls.Add(PropertyGrid);
 			properties.Controls.Add(new Label { Text = "Properties", Dock = DockStyle.Top });
 			Panel toolbox = new Panel { Dock = DockStyle.Left, Width = 200 };
@@ -65,6 +66,8 @@ namespace VisualStudio
 		public PropertyGrid PropertyGrid { get; private set; }
 
 		public TabControl Documents { get; private set; }
+
+		public Panel PropertiesWindow { get; private set; }
 
 		public DesignerDocument WinFormsDocument { get; private set; }
 
@@ -175,6 +178,19 @@ namespace VisualStudio
 		public Window MainWindow
 		{
 			get { return ForwardingProxy.Create<Window>(new WindowStandIn(host.MainForm)); }
+		}
+
+		/// <summary>
+		/// The tool windows by kind; the Properties window is the one served.
+		/// </summary>
+		public Windows Windows
+		{
+			get { return ForwardingProxy.Create<Windows>(this); }
+		}
+
+		public Window Item(object kind)
+		{
+			return (string)kind == EnvDTE.Constants.vsWindowKindProperties ? ForwardingProxy.Create<Window>(new WindowStandIn(host.PropertiesWindow)) : null;
 		}
 
 		/// <summary>

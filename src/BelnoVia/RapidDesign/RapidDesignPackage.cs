@@ -1,10 +1,13 @@
 using System;
 using System.ComponentModel.Design;
+using System.Linq;
 using System.Runtime.InteropServices;
+using System.Windows.Forms;
 using EnvDTE80;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
 using BelnoVia.RapidDesign.Configuration;
+using BelnoVia.RapidDesign.PropertyGridSearch;
 
 namespace BelnoVia.RapidDesign
 {
@@ -24,6 +27,7 @@ namespace BelnoVia.RapidDesign
         private KeyboardWatcher keyboardWatcher;
         private IDesigner designerMonitor;
         private QatCommandHandler qatCommandHandler;
+        private SearchForm searchForm;
 
         protected override void Initialize()
         {
@@ -35,6 +39,60 @@ namespace BelnoVia.RapidDesign
             designerMonitor = DesignerFactory.CreateDesigner(this);
             qatCommandHandler = new QatCommandHandler(this, (OleMenuCommandService)GetService(typeof(IMenuCommandService)));
             GetUsageCounter().CheckAndUpgradeVersion1();
+            AddPropertySearch();
+        }
+
+        /// <summary>
+        /// Puts a search box that fills the rest of the Properties window's tool strip; entering it
+        /// opens the search form for the window's grid.
+        /// </summary>
+        private void AddPropertySearch()
+        {
+            EnvDTE.Window window = GetDte().Windows.Item(EnvDTE.Constants.vsWindowKindProperties);
+            Control windowControl = window == null ? null : Control.FromHandle(window.HWnd);
+            PropertyGrid grid = windowControl == null ? null : FindPropertyGrid(windowControl);
+            ToolStrip strip = grid == null ? null : grid.Controls.OfType<ToolStrip>().FirstOrDefault();
+            if (strip == null)
+                return;
+            TextBox searchBox = new TextBox();
+            StreachControlToolStripHost searchHost = new StreachControlToolStripHost(searchBox);
+            searchHost.StreachToFill = true;
+            // Its width comes from the stretch, not from the box's preferred size.
+            searchHost.AutoSize = false;
+            EventHandler place = delegate
+            {
+                // The grid rebuilds its tool strip when its selection changes.
+                if (!strip.Items.Contains(searchHost))
+                {
+                    strip.Items.Add(searchHost);
+                    searchHost.Resize();
+                }
+            };
+            place(this, EventArgs.Empty);
+            grid.SelectedObjectsChanged += place;
+            searchBox.Enter += delegate { OpenPropertySearch(grid, window); };
+        }
+
+        private static PropertyGrid FindPropertyGrid(Control control)
+        {
+            if (control is PropertyGrid)
+                return (PropertyGrid)control;
+            return control.Controls.Cast<Control>().Select(FindPropertyGrid).FirstOrDefault(g => g != null);
+        }
+
+        private void OpenPropertySearch(PropertyGrid grid, EnvDTE.Window window)
+        {
+            if (searchForm != null && !searchForm.IsDisposed)
+            {
+                searchForm.Activate();
+                return;
+            }
+            // The displayed entries are read through a hidden field name, so the search runs on the
+            // grid's public item tree without expanding on open.
+            searchForm = new SearchForm(this, grid, grid, window);
+            searchForm.SetExpandOnOpen(false);
+            searchForm.SetShowHelp(!ConfigLoader.IsLicenseValid(GetLicenseInfo().LicenseXml));
+            searchForm.Show(grid.FindForm());
         }
 
         public DTE2 VisualStudioInstance
