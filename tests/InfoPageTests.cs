@@ -11,11 +11,6 @@ using Timer = System.Windows.Forms.Timer;
 
 public class InfoPageTests
 {
-	private static T Find<T>(Control root, string name) where T : Control
-	{
-		return (T)root.Controls.Find(name, true).Single();
-	}
-
 	[Fact]
 	public void HelpPageShowsTheUsesAsTheyHappen()
 	{
@@ -26,7 +21,7 @@ public class InfoPageTests
 			using (OptionsDialog dialog = new OptionsDialog(package))
 			{
 				dialog.Show(host.MainForm);
-				Label title = Find<Label>(dialog.ShowPage(typeof(RapidDesignHelpPage)), "TitleLabel");
+				Label title = ToolboxPageTests.Find<Label>(dialog.ShowPage(typeof(RapidDesignHelpPage)), "TitleLabel");
 				PopupTests.UseOverDesigner(host);
 				PopupTests.UseOverDesigner(host);
 				Assert.StartsWith("Used 9 times", title.Text);
@@ -50,25 +45,25 @@ public class InfoPageTests
 				XmlEditorForm editor = Application.OpenForms.OfType<XmlEditorForm>().FirstOrDefault();
 				if (editor == null || !editor.Visible)
 					return;
-				MaskedTextBox text = Find<MaskedTextBox>(editor, "_valueMaskedTextBox");
+				MaskedTextBox text = ToolboxPageTests.Find<MaskedTextBox>(editor, "_valueMaskedTextBox");
 				if (!refused)
 				{
 					text.Text = "not a document";
-					Find<Button>(editor, "_okButton").PerformClick();
+					ToolboxPageTests.Find<Button>(editor, "_okButton").PerformClick();
 					refused = editor.Visible && editor.GetXmlDocument() == null;
 					text.Text = licence;
 				}
-				Find<Button>(editor, "_okButton").PerformClick();
+				ToolboxPageTests.Find<Button>(editor, "_okButton").PerformClick();
 			};
 			using (OptionsDialog dialog = new OptionsDialog(host.Package))
 			{
 				dialog.Show(host.MainForm);
 				Control page = dialog.ShowPage(typeof(RapidDesignRegistrationPage));
 				answer.Start();
-				Find<Button>(page, "enterButton").PerformClick();
+				ToolboxPageTests.Find<Button>(page, "enterButton").PerformClick();
 				answer.Dispose();
 				Assert.True(refused);
-				Assert.Equal("The licence is not valid.", Find<Label>(page, "statusLabel").Text);
+				Assert.Equal("The licence is not valid.", ToolboxPageTests.Find<Label>(page, "statusLabel").Text);
 				dialog.DialogResult = DialogResult.Cancel;
 				dialog.Close();
 			}

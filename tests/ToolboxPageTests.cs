@@ -11,7 +11,7 @@ using Timer = System.Windows.Forms.Timer;
 
 public class ToolboxPageTests
 {
-	private static T Find<T>(Control root, string name) where T : Control
+	internal static T Find<T>(Control root, string name) where T : Control
 	{
 		return (T)root.Controls.Find(name, true).Single();
 	}
