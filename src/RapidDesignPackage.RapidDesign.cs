@@ -28,7 +28,6 @@ internal sealed partial class LowLevelMouseHook : HookBase
 			if (nCode >= 0 &&
 				(buttonPressedHandlers != null ||
 				 ButtonReleased != null ||
-				 MouseMoved != null ||
 				 MouseWheel != null))
 			{
 				MouseButtons button = MouseButtons.None;
