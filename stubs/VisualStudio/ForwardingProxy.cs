@@ -30,11 +30,6 @@ namespace VisualStudio
 			return (T)new ForwardingProxy(new[] { typeof(T) }.Concat(more).ToArray(), target).GetTransparentProxy();
 		}
 
-		public object Target
-		{
-			get { return target; }
-		}
-
 		public override IMessage Invoke(IMessage message)
 		{
 			IMethodCallMessage call = (IMethodCallMessage)message;

@@ -40,14 +40,12 @@ internal sealed class GridSearcher
 
     private readonly object target;
     private readonly PropertyGrid propertyGrid;
-    private readonly EnvDTE.Window window;
     private int maxDepth = 3;
 
     public GridSearcher(object target, PropertyGrid propertyGrid, EnvDTE.Window window)
     {
         this.target = target;
         this.propertyGrid = propertyGrid;
-        this.window = window;
     }
 
     /// <summary>
