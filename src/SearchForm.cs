@@ -238,10 +238,6 @@ internal sealed class SearchForm : Form
         // 
         // menuStrip
         // 
-        this.menuStrip.Items.AddRange(new ToolStripItem[] {
-            this.toggleModeMenuItem,
-            this.forwardMenuItem,
-            this.backwardMenuItem});
         this.menuStrip.Location = new Point(0, 0);
         this.menuStrip.Name = StringDecoder.DecodeString(992505617);
         this.menuStrip.Size = new Size(303, 24);
@@ -272,6 +268,12 @@ internal sealed class SearchForm : Form
         this.backwardMenuItem.Size = new Size(98, 20);
         this.backwardMenuItem.Text = StringDecoder.DecodeString(992499256);
         this.backwardMenuItem.Click += new EventHandler(this.backwardButton_Click);
+        // The items go onto the strip once their shortcut keys are set: Mono's strips only
+        // register the shortcut of an item that has its keys when it is added.
+        this.menuStrip.Items.AddRange(new ToolStripItem[] {
+            this.toggleModeMenuItem,
+            this.forwardMenuItem,
+            this.backwardMenuItem});
         // 
         // SearchForm
         // 

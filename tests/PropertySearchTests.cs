@@ -1,5 +1,8 @@
 using System;
+using System.Diagnostics;
+using System.Drawing;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using BelnoVia.RapidDesign.PropertyGridSearch;
 using VisualStudio;
@@ -12,43 +15,81 @@ public class PropertySearchTests
 		return host.PropertyGrid.Controls.OfType<ToolStrip>().First().Items.OfType<StreachControlToolStripHost>().Single();
 	}
 
-	[Fact]
-	public void SearchBoxOpensTheSearchThatSelectsAndStepsThroughMatches()
+	/// <summary>What the user does, through the X server as a mouse and keyboard would.</summary>
+	private static void User(string arguments)
 	{
+		using (Process xdotool = Process.Start(new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false }))
+			xdotool.WaitForExit();
+	}
+
+	/// <summary>Lets the host handle what the user did until the condition holds, five seconds at most.</summary>
+	private static void WaitUntil(Func<bool> condition)
+	{
+		bool holds = false;
+		for (int i = 0; i < 100 && !holds; i++)
+		{
+			Thread.Sleep(50);
+			TestHost.Run(() => holds = condition());
+		}
+		Assert.True(holds);
+	}
+
+	[Fact]
+	public void ClickIntoTheSearchBoxOpensTheSearchThatSelectsAndStepsThroughMatches()
+	{
+		VisualStudioHost host = TestHost.Host;
+		Point box = Point.Empty;
 		TestHost.Run(() =>
 		{
-			VisualStudioHost host = TestHost.Host;
 			host.Documents.SelectedIndex = 0;
-			Control button = ((Form)host.WinFormsDocument.RootComponent).Controls["button1"];
-			host.PropertyGrid.SelectedObject = button;
+			host.PropertyGrid.SelectedObject = ((Form)host.WinFormsDocument.RootComponent).Controls["button1"];
 			host.PropertyGrid.PropertySort = PropertySort.Alphabetical;
+			// The click enters the box from the grid, as after working in the grid.
+			host.PropertyGrid.Select();
+			Control searchBox = SearchBox(host).Control;
+			box = searchBox.PointToScreen(new Point(searchBox.Width / 2, searchBox.Height / 2));
+		});
 
-			SearchBox(host).Control.Focus();
-			Application.DoEvents();
-			SearchForm search = Application.OpenForms.OfType<SearchForm>().Single();
-			Label status = search.Controls.Find(StringDecoder.DecodeString(992499578), true).OfType<Label>().Single();
-			search.Controls.OfType<TableLayoutPanel>().First().Controls.OfType<TextBox>().Single().Text = "tex";
-			Assert.Equal("Text", host.PropertyGrid.SelectedGridItem.Label);
+		User("mousemove " + box.X + " " + box.Y + " click 1");
+		WaitUntil(() => Application.OpenForms.OfType<SearchForm>().Any());
+		SearchForm search = null;
+		Label status = null;
+		TextBox text = null;
+		GridItem best = null;
+		TestHost.Run(() =>
+		{
+			search = Application.OpenForms.OfType<SearchForm>().Single();
+			status = search.Controls.Find(StringDecoder.DecodeString(992499578), true).OfType<Label>().Single();
+			text = search.Controls.OfType<TableLayoutPanel>().First().Controls.OfType<TextBox>().Single();
+		});
+		User("type tex");
+		WaitUntil(() => text.Text == "tex");
+		TestHost.Run(() =>
+		{
+			best = host.PropertyGrid.SelectedGridItem;
+			Assert.Equal("Text", best.Label);
 			Assert.Equal(StringDecoder.DecodeString(992499388), status.Text);
+		});
 
-			ToolStripItemCollection shortcuts = search.MainMenuStrip.Items;
-			GridItem best = host.PropertyGrid.SelectedGridItem;
-			shortcuts[1].PerformClick();
-			Assert.NotSame(best, host.PropertyGrid.SelectedGridItem);
-			shortcuts[2].PerformClick();
-			Assert.Same(best, host.PropertyGrid.SelectedGridItem);
-			// Stepping back from the best match wraps to the last, a name that only holds the text.
-			shortcuts[2].PerformClick();
-			Assert.Equal("UseCompatibleTextRendering", host.PropertyGrid.SelectedGridItem.Label);
+		User("key alt+Down");
+		WaitUntil(() => host.PropertyGrid.SelectedGridItem != best);
+		User("key alt+Up");
+		WaitUntil(() => host.PropertyGrid.SelectedGridItem == best);
+		// Stepping back from the best match wraps to the last, a name that only holds the text.
+		User("key alt+Up");
+		WaitUntil(() => host.PropertyGrid.SelectedGridItem.Label == "UseCompatibleTextRendering");
 
-			shortcuts[0].PerformClick();
-			Assert.Equal(PropertySort.CategorizedAlphabetical, host.PropertyGrid.PropertySort);
-			Assert.Equal("Text", host.PropertyGrid.SelectedGridItem.Label);
+		User("key alt+space");
+		WaitUntil(() => host.PropertyGrid.PropertySort == PropertySort.CategorizedAlphabetical);
+		TestHost.Run(() => Assert.Equal("Text", host.PropertyGrid.SelectedGridItem.Label));
 
-			search.Controls.OfType<TableLayoutPanel>().First().Controls.OfType<TextBox>().Single().Text = "zzz";
-			Assert.Equal(StringDecoder.DecodeString(992499600), status.Text);
-			search.Close();
-			Assert.True(search.IsDisposed);
+		User("type zzz");
+		WaitUntil(() => status.Text == StringDecoder.DecodeString(992499600));
+		User("key Escape");
+		WaitUntil(() => search.IsDisposed);
+		TestHost.Run(() =>
+		{
+			Assert.True(host.PropertyGrid.ContainsFocus);
 			host.PropertyGrid.PropertySort = PropertySort.CategorizedAlphabetical;
 		});
 	}

@@ -70,7 +70,8 @@ namespace BelnoVia.RapidDesign
             };
             place(this, EventArgs.Empty);
             grid.SelectedObjectsChanged += place;
-            searchBox.Enter += delegate { OpenPropertySearch(grid, window); };
+            // The form opens once the click that entered the box is handled, so that it keeps the focus.
+            searchBox.Enter += delegate { grid.BeginInvoke((MethodInvoker)delegate { OpenPropertySearch(grid, window); }); };
         }
 
         private static PropertyGrid FindPropertyGrid(Control control)

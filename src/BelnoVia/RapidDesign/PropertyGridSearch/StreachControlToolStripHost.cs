@@ -30,6 +30,15 @@ namespace BelnoVia.RapidDesign.PropertyGridSearch
         }
 
         /// <summary>
+        /// A stretching host keeps the width it was given, also on a strip that lays its items out
+        /// at their preferred size whatever their AutoSize says (Mono's does).
+        /// </summary>
+        public override System.Drawing.Size GetPreferredSize(System.Drawing.Size constrainingSize)
+        {
+            return StreachToFill ? this.Size : base.GetPreferredSize(constrainingSize);
+        }
+
+        /// <summary>
         /// Any exception during sizing is swallowed, leaving the previous width.
         /// </summary>
         public void Resize()
