@@ -70,6 +70,7 @@ internal sealed partial class XmlEditorForm
 		this._menuStrip.Items.Add(this._menuItem);
 		this._menuStrip.Name = "_menuStrip";
 		this._valueLabel.AutoSize = true;
+		this._valueLabel.Dock = DockStyle.Fill;
 		this._valueLabel.Name = "_valueLabel";
 		this._valueLabel.Text = ValueText;
 		this._valueMaskedTextBox.Dock = DockStyle.Fill;
@@ -87,6 +88,7 @@ internal sealed partial class XmlEditorForm
 		this._buttonsFlowLayoutPanel.Controls.Add(this._cancelButton);
 		this._buttonsFlowLayoutPanel.Controls.Add(this._okButton);
 		this._mainTableLayoutPanel.ColumnCount = 1;
+		this._mainTableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
 		this._mainTableLayoutPanel.RowCount = 3;
 		this._mainTableLayoutPanel.RowStyles.Add(new RowStyle());
 		this._mainTableLayoutPanel.RowStyles.Add(new RowStyle());

@@ -48,9 +48,16 @@ public class InfoPageTests
 				MaskedTextBox text = ToolboxPageTests.Find<MaskedTextBox>(editor, "_valueMaskedTextBox");
 				if (!refused)
 				{
-					text.Text = "not a document";
+					text.Text = "<License><Name>Test";
 					ToolboxPageTests.Find<Button>(editor, "_okButton").PerformClick();
-					refused = editor.Visible && editor.GetXmlDocument() == null;
+					// The message, OK and Cancel all stay within the dialog.
+					Func<string, bool> inSight = name =>
+					{
+						Control control = ToolboxPageTests.Find<Control>(editor, name);
+						return editor.ClientRectangle.Contains(editor.RectangleToClient(control.RectangleToScreen(control.ClientRectangle)));
+					};
+					refused = editor.Visible && editor.GetXmlDocument() == null
+						&& inSight("_valueLabel") && inSight("_okButton") && inSight("_cancelButton");
 					text.Text = licence;
 				}
 				ToolboxPageTests.Find<Button>(editor, "_okButton").PerformClick();
