@@ -38,7 +38,7 @@ internal sealed class CircleQatPanel : MenuBase
 
 	private QatItem circleQATItemHoverred;
 
-	private MenuItem[] gridQATItems;
+	private MenuItem[] gridQATItems = new MenuItem[0];
 
 	private MenuItem gridQATItemHoverred;
 
@@ -53,9 +53,8 @@ internal sealed class CircleQatPanel : MenuBase
 		SizeF scale = this.mainForm.GetScaleFactor();
 		if ((scale.Height > 0f))
 		{
-			// The scale factor is truncated before multiplying, so a factor of 1.5 gives 30, not
-			// 45.
-			return ((int)this.mainForm.GetScaleFactor().Height) * 30;
+			// The whole product is truncated, so a factor of 1.5 gives 45.
+			return ((int)(this.mainForm.GetScaleFactor().Height * 30));
 		}
 		return 30;
 	}
@@ -65,7 +64,7 @@ internal sealed class CircleQatPanel : MenuBase
 		SizeF scale = this.mainForm.GetScaleFactor();
 		if ((scale.Height > 0f))
 		{
-			return ((int)this.mainForm.GetScaleFactor().Height) * 5;
+			return ((int)(this.mainForm.GetScaleFactor().Height * 5));
 		}
 		return 5;
 	}
@@ -396,6 +395,7 @@ internal sealed class CircleQatPanel : MenuBase
 		// Shapes the window as the union of circle, boxes and status bar; every other pixel is
 		// clipped away.
 		this.mainForm.Region = new Region(path);
+		path.Dispose();
 
 		g.SmoothingMode = SmoothingMode.AntiAlias;
 
@@ -414,6 +414,8 @@ internal sealed class CircleQatPanel : MenuBase
 		centerBrush.CenterColor = this.GetCenterColor();
 
 		g.FillEllipse(centerBrush, centerRegion);
+		centerBrush.Dispose();
+		centerPath.Dispose();
 
 		foreach (QatItem item in this.circleQATItems)
 		{
@@ -448,7 +450,10 @@ internal sealed class CircleQatPanel : MenuBase
 		if ((this.showStatusBar == true))
 		{
 			Color fillColor = Color.WhiteSmoke;
-			g.FillRectangle(new SolidBrush(fillColor), statusBarRect);
+			using (Brush fillBrush = new SolidBrush(fillColor))
+			{
+				g.FillRectangle(fillBrush, statusBarRect);
+			}
 			g.DrawRectangle(Pens.Black, statusBarRect.X, statusBarRect.Y, (statusBarRect.Width - 1), (statusBarRect.Height - 1));
 
 			Color strColor = Color.Red;
@@ -459,7 +464,11 @@ internal sealed class CircleQatPanel : MenuBase
 			int strTopPos = ((this.mainForm.Height - this.GetStatusBarHeight())
 							+ ((int)(((this.GetStatusBarHeight() - strSize.Height) / 2f))));
 			int strLeftPos = ((int)(((this.mainForm.ClientRectangle.Width - strSize.Width) / 2f)));
-			g.DrawString(str, font, new SolidBrush(strColor), strLeftPos, strTopPos);
+			using (Brush strBrush = new SolidBrush(strColor))
+			{
+				g.DrawString(str, font, strBrush, strLeftPos, strTopPos);
+			}
+			font.Dispose();
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -55,6 +56,10 @@ internal sealed class KeyboardWatcher : HookBase
 		{
 			this.hookProcedure = new NativeMethods.HookProcedure(this.ProcessKeyMessage);
 			hookHandle = NativeMethods.CallNextHook(2, this.hookProcedure, IntPtr.Zero, AppDomain.GetCurrentThreadId());
+			if (hookHandle == 0)
+			{
+				throw new Win32Exception(Marshal.GetLastWin32Error());
+			}
 		}
 	}
 

@@ -77,19 +77,20 @@ internal sealed partial class LowLevelMouseHook : HookBase
 			hookHandle = NativeMethods.CallNextHook(7, this.hookProcedure, IntPtr.Zero, threadId);
 			if ((hookHandle == 0))
 			{
-				new Win32Exception(Marshal.GetLastWin32Error());
+				throw new Win32Exception(Marshal.GetLastWin32Error());
 			}
 		}
 	}
 
 	/// <summary>
-	/// The handle is not reset to zero here, so a later StartHook call will not reinstall the hook.
+	/// The handle goes back to zero, so a later StartHook call installs the hook again.
 	/// </summary>
 	public void StopHook()
 	{
 		if ((hookHandle != 0))
 		{
 			NativeMethods.CallNextHook(hookHandle);
+			hookHandle = 0;
 		}
 	}
 

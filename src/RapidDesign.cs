@@ -13,7 +13,7 @@ sealed class RadialMenu : MenuBase
     MenuItem selectedShape;
     Brush backgroundBrush;
     readonly RapidDesignPackage package;
-    MenuItem[] extras;
+    MenuItem[] extras = new MenuItem[0];
     Size itemSize;
     int padding;
     int gap;
@@ -396,7 +396,11 @@ sealed class RadialMenu : MenuBase
             // The caption is centred both ways in the strip at the bottom of the form.
             int top = host.Height - ScaledCaptionHeight + (int)((ScaledCaptionHeight - size.Height) / 2);
             int left = (int)((host.Width - size.Width) / 2);
-            graphics.DrawString(_message, font, new SolidBrush(c), left, top);
+            using (Brush brush = new SolidBrush(c))
+            {
+                graphics.DrawString(_message, font, brush, left, top);
+            }
+            font.Dispose();
         }
     }
 }
@@ -481,6 +485,7 @@ sealed class MenuSlice : QatItem
         int textHeight = (int)textSizeF.Height;
 
         g.DrawString(text, font, Brushes.Black, new Point(imageOffset + scaledImageSize + imagePadding, -(textHeight / 2)));
+        font.Dispose();
 
         if (image != null)
         {
@@ -647,6 +652,7 @@ sealed class MenuItem
             : TextBrush;
 
         g.DrawString(text, font, brush, location);
+        font.Dispose();
 
         if (image != null)
         {

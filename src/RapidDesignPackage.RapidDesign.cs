@@ -90,9 +90,8 @@ internal sealed partial class LowLevelMouseHook : HookBase
                     }
 					else if (eventType == MouseAction.Wheel)
 					{
-						GetWheelDelta(metricsData.mouseData);
-						// The raw mouseData is passed through as the delta, unscaled.
-						arg = new MouseEventArgs(MouseButtons.None, 0, metricsData.pt.x, metricsData.pt.y, (int)metricsData.mouseData);
+						// The delta is the signed high word of mouseData.
+						arg = new MouseEventArgs(MouseButtons.None, 0, metricsData.pt.x, metricsData.pt.y, GetWheelDelta(metricsData.mouseData));
 					}
                     else
                     {

@@ -383,7 +383,8 @@ internal sealed class SearchForm : Form
     private void RestoreOutlines()
     {
         GridItem selectedItem = propertyGrid.SelectedGridItem;
-        if (search.IsSearchAlphabetical())
+        // Each view mode collapses the list that ExpandUnknownItems filled for it.
+        if (!search.IsSearchAlphabetical())
         {
             // Items are walked from last to first. Children were added after their parents, so the
             // deepest items collapse first. Any item whose subtree holds the current selection

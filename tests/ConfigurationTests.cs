@@ -46,6 +46,11 @@ public class ConfigurationTests
 		Assert.Equal("tab", read.ToolboxItems[0][0].TabUID);
 		Assert.Equal(2, read.ToolboxItems.Length);
 
+		// An item saved with an empty image loads without one: its icon comes from its class.
+		read = ConfigQATTools.FromXML(config.GetXml().Replace("<ToolItem>", "<ToolItem Image=\"\">"));
+		Assert.Equal("Button", read.ToolboxItems[0][0].Name);
+		Assert.Equal(read.ToolboxItems[0][0].GetIcon() == null, read.ToolboxItems[0][0].Image == null);
+
 		ConfigQATTools broken = ConfigQATTools.FromXML("<not xml");
 		Assert.Equal(new[] { Keys.ShiftKey, Keys.ControlKey }, broken.ModifierKeys);
 	}

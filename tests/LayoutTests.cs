@@ -76,6 +76,24 @@ public class LayoutTests
 	}
 
 	[Fact]
+	public void EmptyGroupPaintsTheCircleAndTheGrid()
+	{
+		TestHost.Run(() =>
+		{
+			using (MenuHost host = new MenuHost())
+			using (Bitmap bitmap = new Bitmap(600, 600))
+			{
+				foreach (MenuBase panel in new MenuBase[] { Circle(host), Grid(host) })
+				{
+					Host(panel, host, 0);
+					host.DrawToBitmap(bitmap, new Rectangle(0, 0, 600, 600));
+					Assert.Null(HoveredAt(panel, 0, 0));
+				}
+			}
+		});
+	}
+
+	[Fact]
 	public void MixedUsesTheCircleUpToItsLimitAndTheGridBeyond()
 	{
 		TestHost.Run(() =>

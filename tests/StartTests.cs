@@ -42,4 +42,29 @@ public class StartTests
 			Assert.Equal(DesignerType.WindowsFormsForm, package.GetDesignerMonitor().GetDesignerType());
 		});
 	}
+
+	[Fact]
+	public void MouseHookReportsTheWheelNotchAndInstallsAgainAfterStopping()
+	{
+		TestHost.Run(() =>
+		{
+			LowLevelMouseHook hook = ((RapidDesignPackage)TestHost.Host.Package).GetMouseHook();
+			int moves = 0, delta = 0;
+			EventHandler<MouseEventArgs> onMove = (s, e) => moves++;
+			MouseEventHandler onWheel = (s, e) => delta += e.Delta;
+			hook.AddMouseMovedHandler(onMove);
+			hook.AddMouseWheelHandler(onWheel);
+			// One notch down: the delta -120 stands in the high word.
+			HookStandIn.SendMouse(0x20A, new Point(5, 5), 0xFF880000);
+			Assert.Equal(-120, delta);
+			Assert.Equal(0, moves);
+
+			hook.StopHook();
+			hook.StartHook(AppDomain.GetCurrentThreadId());
+			HookStandIn.SendMouse(0x200, new Point(6, 6));
+			hook.RemoveMouseMovedHandler(onMove);
+			hook.RemoveMouseWheelHandler(onWheel);
+			Assert.Equal(1, moves);
+		});
+	}
 }

@@ -1025,17 +1025,15 @@ namespace BelnoVia.RapidDesign.Common
             else
             {
                 // Null or empty XML skips parsing and caching, so the built-in default below is
-                // used. Note that FromXML never returns null; malformed XML gives a plain new
-                // instance, not the built-in default.
+                // used. Malformed XML throws here, so it gets the built-in default too.
                 if (!string.IsNullOrEmpty(xmlConfig))
                 {
                     try
                     {
-                        // FromXML swallows its own deserialization errors and returns an
-                        // empty-rows instance. That instance is cached and returned, and it blocks
-                        // the default fallback. For example, a corrupt saved string yields three
-                        // empty rows rather than the default tool rows.
-                        result = FromXML(xmlConfig);
+                        using (StringReader reader = new StringReader(xmlConfig))
+                        {
+                            result = (ConfigQATTools)serializer.Deserialize(reader);
+                        }
                         // Add throws if the key already exists. The ContainsKey check just above
                         // prevents that on a single thread, but the dictionary has no locking. The
                         // surrounding catch would swallow such an error, leaving result set but

@@ -56,13 +56,20 @@ namespace BelnoVia.RapidDesign.Common
                 return (byte[]) c.ConvertTo(Image, typeof(byte[]));
             }
             set {
-                // The stream is disposed right after the Bitmap is built from it, and GIF+ needs a
-                // stream to stay open for the bitmap's lifetime, so later use of the image may
-                // fail.
+                // An empty attribute is an item without a stored image: its icon is resolved on
+                // first read.
+                if (value.Length == 0) {
+                    return;
+                }
+                // The image is a copy, because GDI+ needs a bitmap's stream to stay open for the
+                // bitmap's lifetime and the stream is disposed right after.
                 System.IO.MemoryStream c = new System.IO.MemoryStream(value);
                 try
                 {
-                    this.Image = new Bitmap(c);
+                    using (Bitmap read = new Bitmap(c))
+                    {
+                        this.Image = new Bitmap(read);
+                    }
                 }
                 finally
                 {

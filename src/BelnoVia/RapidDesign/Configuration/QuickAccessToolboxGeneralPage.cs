@@ -67,10 +67,9 @@ namespace BelnoVia.RapidDesign.Configuration
         }
 
         /// <summary>
-        /// DefaultValue 2 is assumed to be the numeric value of QATType.Mixed, which the
-        /// constructor sets.
+        /// The DefaultValue is QATType.Mixed, which the constructor sets.
         /// </summary>
-        [DefaultValue(2)]
+        [DefaultValue(Common.QATType.Mixed)]
         [Category("(General)")]
         [DisplayName("Quick-access Toolbox type")]
         [Description("Sets the look and feel of the Quick-access Toolbox (QAT). Mixed type will automatically use the circle if the number of items is low, or the grid if the numer is high.")]
