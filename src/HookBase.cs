@@ -55,7 +55,7 @@ internal sealed class KeyboardWatcher : HookBase
 		if (hookHandle == 0)
 		{
 			this.hookProcedure = new NativeMethods.HookProcedure(this.ProcessKeyMessage);
-			hookHandle = NativeMethods.CallNextHook(2, this.hookProcedure, IntPtr.Zero, AppDomain.GetCurrentThreadId());
+			hookHandle = NativeMethods.SetWindowsHookEx(2, this.hookProcedure, IntPtr.Zero, AppDomain.GetCurrentThreadId());
 			if (hookHandle == 0)
 			{
 				throw new Win32Exception(Marshal.GetLastWin32Error());
@@ -81,6 +81,6 @@ internal sealed class KeyboardWatcher : HookBase
 				return 1;
 			}
 		}
-		return NativeMethods.CallNextHook(hookHandle, nCode, wParam, lParam);
+		return NativeMethods.CallNextHookEx(hookHandle, nCode, wParam, lParam);
 	}
 }

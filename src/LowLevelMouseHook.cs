@@ -74,7 +74,7 @@ internal sealed partial class LowLevelMouseHook : HookBase
 		{
 			this.hookProcedure = new NativeMethods.HookProcedure(this.ProcessMouseMessage);
 			// The value 7 is passed as the hook type together with the target thread id.
-			hookHandle = NativeMethods.CallNextHook(7, this.hookProcedure, IntPtr.Zero, threadId);
+			hookHandle = NativeMethods.SetWindowsHookEx(7, this.hookProcedure, IntPtr.Zero, threadId);
 			if ((hookHandle == 0))
 			{
 				throw new Win32Exception(Marshal.GetLastWin32Error());
@@ -89,7 +89,7 @@ internal sealed partial class LowLevelMouseHook : HookBase
 	{
 		if ((hookHandle != 0))
 		{
-			NativeMethods.CallNextHook(hookHandle);
+			NativeMethods.UnhookWindowsHookEx(hookHandle);
 			hookHandle = 0;
 		}
 	}

@@ -40,50 +40,27 @@ internal static class NativeMethods
 		public int Bottom;
 	}
 
-	[DllImport("user32.dll", EntryPoint = "SetWindowsHookEx", SetLastError = true)]
-	private static extern int SetWindowsHookEx(int idHook, HookProcedure lpfn, IntPtr hMod, int dwThreadId);
-
-	[DllImport("user32.dll", EntryPoint = "UnhookWindowsHookEx", SetLastError = true)]
-	private static extern bool UnhookWindowsHookEx(int idHook);
-
-	[DllImport("user32.dll", EntryPoint = "CallNextHookEx")]
-	private static extern int CallNextHookEx(int idHook, int nCode, int wParam, IntPtr lParam);
-
-	[DllImport("user32.dll")]
-	public static extern short GetAsyncKeyState(int vKey);
-
-	[DllImport("ole32.dll", EntryPoint = "DoDragDrop")]
-	private static extern int DoDragDrop(IDataObject pDataObj, [MarshalAs(UnmanagedType.Interface)] object pDropSource, int dwOKEffects, out int pdwEffect);
-
 	/// <summary>
 	/// Installs a hook procedure of the given type for the thread; returns its handle, or 0.
 	/// </summary>
-	public static int CallNextHook(int idHook, HookProcedure procedure, IntPtr module, int threadId)
-	{
-		return SetWindowsHookEx(idHook, procedure, module, threadId);
-	}
+	[DllImport("user32.dll", EntryPoint = "SetWindowsHookEx", SetLastError = true)]
+	public static extern int SetWindowsHookEx(int idHook, HookProcedure lpfn, IntPtr hMod, int dwThreadId);
 
-	/// <summary>
-	/// Removes an installed hook.
-	/// </summary>
-	public static bool CallNextHook(int hookHandle)
-	{
-		return UnhookWindowsHookEx(hookHandle);
-	}
+	[DllImport("user32.dll", EntryPoint = "UnhookWindowsHookEx", SetLastError = true)]
+	public static extern bool UnhookWindowsHookEx(int idHook);
 
 	/// <summary>
 	/// Passes a hook message on to the next hook in the chain.
 	/// </summary>
-	public static int CallNextHook(int hookHandle, int nCode, int wParam, IntPtr lParam)
-	{
-		return CallNextHookEx(hookHandle, nCode, wParam, lParam);
-	}
+	[DllImport("user32.dll", EntryPoint = "CallNextHookEx")]
+	public static extern int CallNextHookEx(int idHook, int nCode, int wParam, IntPtr lParam);
+
+	[DllImport("user32.dll")]
+	public static extern short GetAsyncKeyState(int vKey);
 
 	/// <summary>
-	/// Runs the drag-drop of the data object from the owner window; returns the result and the effect.
+	/// Runs the drag-drop of the data object; returns the result and the effect.
 	/// </summary>
-	public static int CallNextHook(IntPtr owner, IDataObject dataObject, object dropSource, int okEffects, out int effect)
-	{
-		return DoDragDrop(dataObject, dropSource, okEffects, out effect);
-	}
+	[DllImport("ole32.dll", EntryPoint = "DoDragDrop")]
+	public static extern int DoDragDrop(IDataObject pDataObj, [MarshalAs(UnmanagedType.Interface)] object pDropSource, int dwOKEffects, out int pdwEffect);
 }

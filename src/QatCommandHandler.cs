@@ -176,7 +176,7 @@ internal sealed partial class QatCommandHandler
 					try
 					{
 						int effect;
-						NativeMethods.CallNextHook(System.IntPtr.Zero, dataObject, null, 1, out effect);
+						NativeMethods.DoDragDrop(dataObject, null, 1, out effect);
 					}
 
 					catch

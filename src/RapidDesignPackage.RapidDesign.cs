@@ -126,7 +126,7 @@ internal sealed partial class LowLevelMouseHook : HookBase
 			Trace.WriteLine(ex.ToString());
 		}
 		// Skipping this call would stop other hooks in the chain from seeing the message.
-		return NativeMethods.CallNextHook(hookHandle, nCode, wParam, lParam);
+		return NativeMethods.CallNextHookEx(hookHandle, nCode, wParam, lParam);
 	}
 }
 
