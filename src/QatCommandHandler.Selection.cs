@@ -39,15 +39,14 @@ internal sealed partial class QatCommandHandler
 		{
 			Trace.WriteLine(StringDecoder.DecodeString(992488282));
 		}
-		mouseHook = new KeyboardWatcher();
-		mouseHook.Start();
-		mouseHook.AddKeyUpHandler(new EventHandler<KeyEventArgs>(OnKeyUp));
-		mouseHook.AddKeyDownHandler(new EventHandler<KeyEventArgs>(OnKeyDown));
+		keyboardWatcher = new KeyboardWatcher();
+		keyboardWatcher.Start();
+		keyboardWatcher.AddKeyUpHandler(new EventHandler<KeyEventArgs>(OnKeyUp));
+		keyboardWatcher.AddKeyDownHandler(new EventHandler<KeyEventArgs>(OnKeyDown));
 	}
 
 	private bool IsDesignerReady()
 	{
-		var activeWindow = package.GetDte().ActiveWindow;
 		DesignerType designerType = package.GetDesignerMonitor().GetDesignerType();
 		// Only one menu form may be open or opening at a time, and only while a designer is
 		// active.

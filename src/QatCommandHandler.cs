@@ -37,52 +37,51 @@ internal sealed partial class QatCommandHandler
 
 	private bool isClosing;
 
-	private KeyboardWatcher mouseHook;
+	private KeyboardWatcher keyboardWatcher;
 
-	private MenuBase CreateQatPanel(QATType type, QuickAccessToolboxGeneralPage config, bool reactUponDesignTime)
+	private MenuBase CreateQatPanel(QATType type, QuickAccessToolboxGeneralPage config, bool showStatusBar)
 	{
-		QATType __vb_1 = type;
-		switch (__vb_1)
+		switch (type)
 		{
 			case QATType.Circle:
 				{
-					CircleQatPanel _gQATCircle = new CircleQatPanel(this.package, qatForm);
+					CircleQatPanel circle = new CircleQatPanel(this.package, qatForm);
 
-					_gQATCircle.SetCenterColor(config.CenterOrBackColor);
-					_gQATCircle.SetOuterColor(config.OuterOrItemColor);
-					_gQATCircle.SetSelectedColor(config.SelectedColor);
-					_gQATCircle.SetCircleDiameter(config.CircleQATSize);
-					_gQATCircle.SetMinDistance(config.CircleQATMinDistance);
-					_gQATCircle.SetShowStatusBar(reactUponDesignTime);
+					circle.SetCenterColor(config.CenterOrBackColor);
+					circle.SetOuterColor(config.OuterOrItemColor);
+					circle.SetSelectedColor(config.SelectedColor);
+					circle.SetCircleDiameter(config.CircleQATSize);
+					circle.SetMinDistance(config.CircleQATMinDistance);
+					circle.SetShowStatusBar(showStatusBar);
 
-					return _gQATCircle;
+					return circle;
 				}
 			case QATType.Grid:
 				{
-					RadialMenu _gGrid = new RadialMenu(qatForm, this.package);
+					RadialMenu grid = new RadialMenu(qatForm, this.package);
 
-					_gGrid.BackColor = config.CenterOrBackColor;
-					_gGrid.ItemColor = config.OuterOrItemColor;
-					_gGrid.HighlightColor = config.SelectedColor;
-					_gGrid.ItemSize = config.GridQATItemSize;
-					_gGrid.Gap = config.GridQATItemSpacing;
-					_gGrid.ShowCaption = reactUponDesignTime;
+					grid.BackColor = config.CenterOrBackColor;
+					grid.ItemColor = config.OuterOrItemColor;
+					grid.HighlightColor = config.SelectedColor;
+					grid.ItemSize = config.GridQATItemSize;
+					grid.Gap = config.GridQATItemSpacing;
+					grid.ShowCaption = showStatusBar;
 
-					return _gGrid;
+					return grid;
 				}
 			case QATType.Mixed:
 				{
 					// The mixed panel holds a fully configured circle and a fully configured grid
 					// and switches between them.
-					CircleQatPanel g_Circle = ((CircleQatPanel)(this.CreateQatPanel(QATType.Circle, config, reactUponDesignTime)));
+					CircleQatPanel circle = ((CircleQatPanel)(this.CreateQatPanel(QATType.Circle, config, showStatusBar)));
 
-					RadialMenu g_Grid = ((RadialMenu)(this.CreateQatPanel(QATType.Grid, config, reactUponDesignTime)));
+					RadialMenu grid = ((RadialMenu)(this.CreateQatPanel(QATType.Grid, config, showStatusBar)));
 
-					MixedQatPanel g_Mixed = new MixedQatPanel(qatForm, g_Circle, g_Grid);
+					MixedQatPanel mixed = new MixedQatPanel(qatForm, circle, grid);
 
-					g_Mixed.SetMaxCircleItems(config.MixedQATMaxCircleItems);
+					mixed.SetMaxCircleItems(config.MixedQATMaxCircleItems);
 
-					return g_Mixed;
+					return mixed;
 				}
 			default:
 				{
@@ -197,12 +196,12 @@ internal sealed partial class QatCommandHandler
 
 	private void UpdateMenuCommandEnabled(object sender, EventArgs e)
 	{
-		OleMenuCommand menuEx;
+		OleMenuCommand command;
 
 		lock (this.syncLock)
 		{
-			menuEx = ((OleMenuCommand)(sender));
-			menuEx.Enabled = this.IsDesignerReady();
+			command = ((OleMenuCommand)(sender));
+			command.Enabled = this.IsDesignerReady();
 		}
 	}
 
@@ -212,7 +211,7 @@ internal sealed partial class QatCommandHandler
 		ConfigQATTools config;
 		XmlDocument licenseDoc;
 		QuickAccessToolboxGeneralPage current;
-		MenuBase g_QAT;
+		MenuBase panel;
 
 		lock (this.syncLock)
 		{
@@ -243,11 +242,11 @@ internal sealed partial class QatCommandHandler
 					current = QuickAccessToolboxGeneralPage.GetCurrent(this.package);
 					qatForm = new MenuHost();
 					// The status bar or caption shows only when the license is not valid.
-					g_QAT = this.CreateQatPanel(current.QATType, current, !ConfigLoader.IsLicenseValid(licenseDoc));
+					panel = this.CreateQatPanel(current.QATType, current, !ConfigLoader.IsLicenseValid(licenseDoc));
 
-					qatForm.Register(g_QAT);
-					qatForm.Register((HookBase)this.package.GetKeyboardWatcher());
-					qatForm.Register((HookBase)this.package.GetMouseHook());
+					qatForm.Register(panel);
+					qatForm.Register(this.package.GetKeyboardWatcher());
+					qatForm.Register(this.package.GetMouseHook());
 					qatForm.Register(config.ToolboxItems);
 					qatForm.Register(config.ModifierKeys);
 
