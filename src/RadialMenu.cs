@@ -102,21 +102,21 @@ sealed class RadialMenu : MenuBase
     /// The first item whose bounds contain the point wins. The host repaints only when the hovered
     /// item actually changes, which avoids repainting on every mouse move.
     /// </summary>
-    private void MouseLocation(Point location)
+    private void HoverAt(Point location)
     {
         location = host.PointToClient(location);
-        MenuItem _selectedShape = null;
+        MenuItem hovered = null;
         foreach (MenuItem ps in items)
         {
             if (ps.Bounds.Contains(location))
             {
-                _selectedShape = ps;
+                hovered = ps;
                 break;
             }
         }
-        if (!object.ReferenceEquals(_selectedShape, selectedShape))
+        if (!object.ReferenceEquals(hovered, selectedShape))
         {
-            selectedShape = _selectedShape;
+            selectedShape = hovered;
             host.Refresh();
         }
     }
@@ -168,8 +168,8 @@ sealed class RadialMenu : MenuBase
         ToolItem[] items = host.GetToolboxItems();
         if (items != null && items.Length > 0)
         {
-            Brush _StrongOuterBrush = new SolidBrush(ItemColor);
-            Brush _StrongInnerBrush = new SolidBrush(HighlightColor);
+            Brush itemBrush = new SolidBrush(ItemColor);
+            Brush highlightBrush = new SolidBrush(HighlightColor);
             this.items = new MenuItem[items.Length];
 
             int itemCount = items.Length;
@@ -177,7 +177,7 @@ sealed class RadialMenu : MenuBase
             // The grid is near-square: rows = ceil(sqrt(n)) and columns = ceil(n / rows). For
             // example, 5 items give 3 rows and 2 columns, and 7 items give 3 rows and 3 columns.
             int rows = (int)Math.Ceiling(Math.Sqrt(itemCount));
-            int columns = (int)Math.Ceiling((double)itemCount / (double)rows);
+            int columns = (int)Math.Ceiling((double)itemCount / rows);
 
             bool hasCenter = false;
             // When both dimensions are odd, a spare slot is added and the grid is recomputed.
@@ -189,7 +189,7 @@ sealed class RadialMenu : MenuBase
                 // Add an additional spot for the center
                 itemCount++;
                 rows = (int)Math.Ceiling(Math.Sqrt(itemCount));
-                columns = (int)Math.Ceiling((double)itemCount / (double)rows);
+                columns = (int)Math.Ceiling((double)itemCount / rows);
                 hasCenter = columns % 2 == 1 && rows % 2 == 1;
             }
 
@@ -207,7 +207,7 @@ sealed class RadialMenu : MenuBase
             int extraPadding = host.GetItemSpacing();
             // This is captured before Height grows, so the extras row starts just below the item
             // grid.
-            int _extrasAreaHeight = host.Height + extraPadding;
+            int extrasTop = host.Height + extraPadding;
             int totalExtrasWidth = extraCount * r.Width + Math.Max(0, extraCount - 1) * (extraPadding * 2) + 2 * ScaledPadding;
 
             int extrasWidthOffset = 0;
@@ -230,7 +230,7 @@ sealed class RadialMenu : MenuBase
 
             extras = new MenuItem[host.GetModifierKeys().Length + 1];
 
-            Rectangle extrasRegion = new Rectangle(extrasWidthOffset + ScaledPadding, _extrasAreaHeight, r.Width, r.Height);
+            Rectangle extrasRegion = new Rectangle(extrasWidthOffset + ScaledPadding, extrasTop, r.Width, r.Height);
 
             extras[0] = new MenuItem(new ToolItem() { Name = ToolItemSet.Default.Name },
                 extrasRegion,
@@ -264,63 +264,61 @@ sealed class RadialMenu : MenuBase
                 host.Height += ScaledPadding;
             }
 
-            Point _innerLocation = new Point(ScaledPadding, ScaledPadding);
+            Point origin = new Point(ScaledPadding, ScaledPadding);
 
             // This counts the empty cells in the grid. Half of them are used to push the last row
             // right so it sits centred. For 5 items in a 3 by 2 grid there is 1 empty cell, and
             // 1/2 = 0 gives no shift.
-            int _fillRowCount = columns * rows - itemCount;
-            int addExtraToRow = _fillRowCount / 2;
-            int skipItemIndex = 0;
-            // skipItemIndex is the layout slot left empty when hasCenter is set: the centre cell,
+            int emptyCells = columns * rows - itemCount;
+            int addExtraToRow = emptyCells / 2;
+            int skipSlotIndex = 0;
+            // skipSlotIndex is the layout slot left empty when hasCenter is set: the centre cell,
             // under the pointer when the grid opens. In a 3 by 3 grid it is 9/2 = 4.
             if (hasCenter)
             {
-                skipItemIndex = rows * columns / 2;
+                skipSlotIndex = rows * columns / 2;
             }
 
-            for (int itemIndex = 0; itemIndex < itemCount; itemIndex++)
+            for (int slotIndex = 0; slotIndex < itemCount; slotIndex++)
             {
-                // itemIndex counts layout slots while _itemIndex counts tool items. After the
+                // slotIndex counts layout slots while itemIndex counts tool items. After the
                 // skipped slot, the two differ by one.
-                int _itemIndex = itemIndex;
+                int itemIndex = slotIndex;
                 if (hasCenter)
                 {
-                    if (itemIndex == skipItemIndex)
+                    if (slotIndex == skipSlotIndex)
                     {
                         continue;
                     }
-                    if (itemIndex > skipItemIndex)
+                    if (slotIndex > skipSlotIndex)
                     {
-                        _itemIndex--;
+                        itemIndex--;
                     }
                 }
 
                 // There may be more slots than items, so layout stops once every item has a cell.
-                if (_itemIndex >= items.Length)
+                if (itemIndex >= items.Length)
                 {
                     break;
                 }
 
                 // The row and column come from the slot index, not the item index, so the skipped
                 // slot still takes up a cell.
-                int _rowIndex = itemIndex / columns;
-                int _columnIndex = itemIndex % columns;
-                if (_rowIndex == rows - 1 && addExtraToRow > 0)
+                int rowIndex = slotIndex / columns;
+                int columnIndex = slotIndex % columns;
+                if (rowIndex == rows - 1 && addExtraToRow > 0)
                 {
-                    _columnIndex += addExtraToRow;
+                    columnIndex += addExtraToRow;
                 }
-                Rectangle _innerRegion = new Rectangle(_innerLocation, ScaledItemSize);
-                _innerRegion.Offset(_columnIndex * (ScaledItemSize.Width + ScaledGap * 2), _rowIndex * (ScaledItemSize.Height + ScaledGap * 2));
+                Rectangle cell = new Rectangle(origin, ScaledItemSize);
+                cell.Offset(columnIndex * (ScaledItemSize.Width + ScaledGap * 2), rowIndex * (ScaledItemSize.Height + ScaledGap * 2));
 
-                _innerRegion.Offset(xAdjustment, 0);
+                cell.Offset(xAdjustment, 0);
 
                 // Each cell shrinks by gap on every side, so the visible space between two items
                 // is 2 * gap.
-                _innerRegion.Inflate(-ScaledGap, -ScaledGap);
-                ToolItem toolItem = items[_itemIndex];
-                MenuItem slice = new MenuItem(toolItem, _innerRegion, _StrongOuterBrush, _StrongInnerBrush);
-                this.items[_itemIndex] = slice;
+                cell.Inflate(-ScaledGap, -ScaledGap);
+                this.items[itemIndex] = new MenuItem(items[itemIndex], cell, itemBrush, highlightBrush);
             }
 
         }
@@ -332,12 +330,12 @@ sealed class RadialMenu : MenuBase
         // Positioning must come after the sizes are set, because it centres using the final Width
         // and Height. The hover check then picks up an item already under the pointer.
         CenterWindowAt(position);
-        MouseLocation(Cursor.Position);
+        HoverAt(Cursor.Position);
     }
 
     public void HandleMouseMove(MouseEventArgs args)
     {
-        MouseLocation(args.Location);
+        HoverAt(args.Location);
     }
 
     public void HandlePaint(PaintEventArgs args)
@@ -388,17 +386,16 @@ sealed class RadialMenu : MenuBase
 
         if (ShowCaption)
         {
-            Color c = Color.Red;
-            string _message = HelpText.GetCaption(package);
+            string message = HelpText.GetCaption(package);
             Font font = new Font(FontFamily.GenericSansSerif, 7);
-            SizeF size = graphics.MeasureString(_message, font);
+            SizeF size = graphics.MeasureString(message, font);
 
             // The caption is centred both ways in the strip at the bottom of the form.
             int top = host.Height - ScaledCaptionHeight + (int)((ScaledCaptionHeight - size.Height) / 2);
             int left = (int)((host.Width - size.Width) / 2);
-            using (Brush brush = new SolidBrush(c))
+            using (Brush brush = new SolidBrush(Color.Red))
             {
-                graphics.DrawString(_message, font, brush, left, top);
+                graphics.DrawString(message, font, brush, left, top);
             }
             font.Dispose();
         }
@@ -417,15 +414,15 @@ sealed class MenuSlice : QatItem
     LineSegment line;
     LineSegment endline;
     readonly Rectangle rect;
-    readonly Brush strongInner;
+    readonly Brush highlightBrush;
     ToolItem toolItem;
 
-    public MenuSlice(ToolItem toolItem, Point center, int lineLength, double startAngle, double angle, Brush strongInner, MenuHost host)
+    public MenuSlice(ToolItem toolItem, Point center, int lineLength, double startAngle, double angle, Brush highlightBrush, MenuHost host)
     {
         this.Item = toolItem;
         this.startAngle = startAngle;
         this.angle = angle;
-        this.strongInner = strongInner;
+        this.highlightBrush = highlightBrush;
         this.host = host;
 
         line = new LineSegment();
@@ -457,7 +454,7 @@ sealed class MenuSlice : QatItem
     {
         if (selected)
         {
-            g.FillPie(strongInner, rect, (float)startAngle, (float)angle);
+            g.FillPie(highlightBrush, rect, (float)startAngle, (float)angle);
         }
 
         g.DrawLine(Pens.Black, line.Start, line.End);
@@ -469,20 +466,18 @@ sealed class MenuSlice : QatItem
         int imageOffset = (int)(16f * scale);
         int imagePadding = (int)(2f * scale);
         int scaledImageSize = (int)(16f * scale);
-        int textSize = rect.Width / 2;
-        int textWidth = textSize - imageOffset - imagePadding - scaledImageSize;
+        int radius = rect.Width / 2;
+        int textWidth = radius - imageOffset - imagePadding - scaledImageSize;
 
         // The origin moves to the circle's centre and rotates to the slice's middle angle. The
         // icon and text are then laid out along the +X axis, and ResetTransform undoes this
         // afterwards.
-        g.TranslateTransform(rect.X + textSize, textSize);
+        g.TranslateTransform(rect.X + radius, radius);
         g.RotateTransform(middle);
 
-        int fontSize = 9;
-        Font font = new Font(FontFamily.GenericSansSerif, fontSize);
-        string text = BreakdownHotKey(g, font, Item.Name, textWidth);
-        SizeF textSizeF = g.MeasureString(text, font);
-        int textHeight = (int)textSizeF.Height;
+        Font font = new Font(FontFamily.GenericSansSerif, 9);
+        string text = FitToWidth(g, font, Item.Name, textWidth);
+        int textHeight = (int)g.MeasureString(text, font).Height;
 
         g.DrawString(text, font, Brushes.Black, new Point(imageOffset + scaledImageSize + imagePadding, -(textHeight / 2)));
         font.Dispose();
@@ -496,7 +491,7 @@ sealed class MenuSlice : QatItem
         g.ResetTransform();
     }
 
-    private string BreakdownHotKey(Graphics g, Font font, string text, float drawWidth)
+    private string FitToWidth(Graphics g, Font font, string text, float drawWidth)
     {
         // The text is cut one character at a time from the end until its measured width fits
         // drawWidth. No ellipsis is added.
@@ -624,27 +619,26 @@ sealed class MenuItem
         Image image = Item.Image;
         int imagePadding = 5;
         int buttonPadding = 2;
-        int scaledImageSize = 16;
+        int imageSize = 16;
 
         // Space for the icon is taken off when it is reserved or when an image exists. The text
         // start is moved by the same amount below.
         int textWidth = Bounds.Width - imagePadding;
         if (ReserveIconSpace || image != null)
         {
-            textWidth = textWidth - buttonPadding - scaledImageSize;
+            textWidth = textWidth - buttonPadding - imageSize;
         }
 
         Font font = new Font(FontFamily.GenericSansSerif, FontSize);
-        string text = BreakdownHotKey(g, font, Item.Name, textWidth);
-        SizeF textSizeF = g.MeasureString(text, font);
-        int textHeight = (int)textSizeF.Height;
+        string text = FitToWidth(g, font, Item.Name, textWidth);
+        int textHeight = (int)g.MeasureString(text, font).Height;
 
         Point location = Bounds.Location;
         // The text is centred vertically in the button using the measured height of the cut text.
         location.Offset(imagePadding, Bounds.Height / 2 - textHeight / 2);
         if (ReserveIconSpace || image != null)
         {
-            location.Offset(scaledImageSize + buttonPadding, 0);
+            location.Offset(imageSize + buttonPadding, 0);
         }
 
         Brush brush = selected
@@ -657,13 +651,13 @@ sealed class MenuItem
         if (image != null)
         {
             Point p = Bounds.Location;
-            p.Offset(imagePadding, Bounds.Height / 2 - scaledImageSize / 2);
-            Rectangle imageRectangle = new Rectangle(p, new Size(scaledImageSize, scaledImageSize));
+            p.Offset(imagePadding, Bounds.Height / 2 - imageSize / 2);
+            Rectangle imageRectangle = new Rectangle(p, new Size(imageSize, imageSize));
             g.DrawImage(image, imageRectangle);
         }
     }
 
-    private string BreakdownHotKey(Graphics g, Font font, string text, float drawWidth)
+    private string FitToWidth(Graphics g, Font font, string text, float drawWidth)
     {
         for (SizeF s = g.MeasureString(text, font); s.Width > drawWidth; s = g.MeasureString(text, font))
         {
