@@ -12,11 +12,11 @@ using System.Drawing.Drawing2D;
 internal sealed class CircleQatPanel : MenuBase
 {
 
-	private RapidDesignPackage aPackage;
+	private RapidDesignPackage package;
 
 	private MenuHost mainForm;
 
-	private Point? m_ActivationPoint;
+	private Point? activationPoint;
 
 	/// <summary>
 	/// Radius of the dead zone around the centre, before scaling; pointers inside it select
@@ -32,19 +32,19 @@ internal sealed class CircleQatPanel : MenuBase
 
 	private Color outerColor = Color.SkyBlue;
 
-	private Color itemColor = Color.PowderBlue;
+	private Color selectedColor = Color.PowderBlue;
 
 	private bool showStatusBar = true;
 
-	private QatItem circleQATItemHoverred;
+	private QatItem circleQATItemHovered;
 
-	private MenuItem[] gridQATItems = new MenuItem[0];
+	private MenuItem[] groupItems = new MenuItem[0];
 
-	private MenuItem gridQATItemHoverred;
+	private MenuItem groupItemHovered;
 
 	public CircleQatPanel(RapidDesignPackage package, MenuHost mainForm)
 	{
-		this.aPackage = package;
+		this.package = package;
 		this.mainForm = mainForm;
 	}
 
@@ -113,12 +113,12 @@ internal sealed class CircleQatPanel : MenuBase
 
 	public Color GetSelectedColor()
 	{
-		return this.itemColor;
+		return this.selectedColor;
 	}
 
 	public void SetSelectedColor(Color value)
 	{
-		this.itemColor = value;
+		this.selectedColor = value;
 	}
 
 	public int GetCircleDiameter()
@@ -179,16 +179,16 @@ internal sealed class CircleQatPanel : MenuBase
 			else
 			{
 				// Picks the item with the smallest hit distance; on a tie the earlier item wins.
-				int inf = int.MaxValue;
+				int smallest = int.MaxValue;
 
 				for (int i = 0; (i < this.circleQATItems.Length); i++)
 				{
 					QatItem current = this.circleQATItems[i];
 					int dist = current.HitDistance(point);
 
-					if ((dist < inf))
+					if ((dist < smallest))
 					{
-						inf = dist;
+						smallest = dist;
 						found = current;
 					}
 				}
@@ -228,12 +228,12 @@ internal sealed class CircleQatPanel : MenuBase
 	{
 		// Keeps the point so that a mixed panel switching layouts can re-centre the other panel on
 		// the same spot.
-		this.m_ActivationPoint = location ?? Cursor.Position;
+		this.activationPoint = location ?? Cursor.Position;
 
 		int radiusInPixels = (this.GetScaledCircleDiameter() / 2);
 		int halfWidth = (this.mainForm.ClientSize.Width / 2);
 
-		Point newLocation = this.m_ActivationPoint.Value;
+		Point newLocation = this.activationPoint.Value;
 
 		// Places the circle's centre on the activation point, since the circle is centred
 		// horizontally with its top at y = 0.
@@ -245,7 +245,7 @@ internal sealed class CircleQatPanel : MenuBase
 
 	public Point? GetActivationPoint()
 	{
-		return this.m_ActivationPoint;
+		return this.activationPoint;
 	}
 
 	public ToolItem SelectedItem
@@ -254,9 +254,9 @@ internal sealed class CircleQatPanel : MenuBase
 		{
 			ToolItem selectedToolItem = null;
 
-			if ((this.circleQATItemHoverred != null))
+			if ((this.circleQATItemHovered != null))
 			{
-				selectedToolItem = this.circleQATItemHoverred.Item;
+				selectedToolItem = this.circleQATItemHovered.Item;
 			}
 
 			return selectedToolItem;
@@ -289,38 +289,38 @@ internal sealed class CircleQatPanel : MenuBase
 			int typeItemsLeft = ((this.mainForm.ClientSize.Width - formWidth) / 2);
 
 			// Box 0 is the default group; box i belongs to modifier key i - 1.
-			this.gridQATItems = new MenuItem[(this.mainForm.GetModifierKeys().Length + 1)];
+			this.groupItems = new MenuItem[(this.mainForm.GetModifierKeys().Length + 1)];
 
 			Rectangle firstSpot = new Rectangle(typeItemsLeft, typeItemsTop, size.Width, size.Height);
 
-			gridQATItems[0] = new MenuItem(new ToolItem()
+			groupItems[0] = new MenuItem(new ToolItem()
 					{
 						Name = ToolItemSet.Default.Name
 
 					}, firstSpot, this.mainForm.ItemBackBrush, this.mainForm.ItemHoverBrush);
 
-			this.gridQATItems[0].TextBrush = this.mainForm.ItemTextBrush;
-			this.gridQATItems[0].ReserveIconSpace = false;
-			this.gridQATItems[0].FontSize = this.mainForm.ItemFontSize;
-			this.gridQATItems[0].HoverTextBrush = this.mainForm.ItemHoverTextBrush;
+			this.groupItems[0].TextBrush = this.mainForm.ItemTextBrush;
+			this.groupItems[0].ReserveIconSpace = false;
+			this.groupItems[0].FontSize = this.mainForm.ItemFontSize;
+			this.groupItems[0].HoverTextBrush = this.mainForm.ItemHoverTextBrush;
 
-			for (int i = 1; (i < this.gridQATItems.Length); i++)
+			for (int i = 1; (i < this.groupItems.Length); i++)
 			{
 				string itemName = Localizer.GetKeyName(this.mainForm.GetModifierKeys()[(i - 1)]);
 
 				Rectangle nextSpot = firstSpot;
 				nextSpot.Offset((i * (size.Width + (typeItemSpacing * 2))), 0);
 
-				gridQATItems[i] = new MenuItem(new ToolItem()
+				groupItems[i] = new MenuItem(new ToolItem()
 						{
 							Name = itemName
 
 						}, nextSpot, this.mainForm.ItemBackBrush, this.mainForm.ItemHoverBrush);
 
-				this.gridQATItems[i].TextBrush = this.mainForm.ItemTextBrush;
-				this.gridQATItems[i].ReserveIconSpace = false;
-				this.gridQATItems[i].FontSize = this.mainForm.ItemFontSize;
-				this.gridQATItems[i].HoverTextBrush = this.mainForm.ItemHoverTextBrush;
+				this.groupItems[i].TextBrush = this.mainForm.ItemTextBrush;
+				this.groupItems[i].ReserveIconSpace = false;
+				this.groupItems[i].FontSize = this.mainForm.ItemFontSize;
+				this.groupItems[i].HoverTextBrush = this.mainForm.ItemHoverTextBrush;
 			}
 
 			int itemCount = toolboxItems.Length;
@@ -353,9 +353,9 @@ internal sealed class CircleQatPanel : MenuBase
 		QatItem found = this.FindItemAt(point);
 
 		// Repaints only when the hovered item changes, not on every move.
-		if ((found != this.circleQATItemHoverred))
+		if ((found != this.circleQATItemHovered))
 		{
-			this.circleQATItemHoverred = found;
+			this.circleQATItemHovered = found;
 			this.mainForm.Refresh();
 		}
 	}
@@ -372,7 +372,7 @@ internal sealed class CircleQatPanel : MenuBase
 		Rectangle centerRegion = new Rectangle((this.mainForm.ClientRectangle.X + leftDiff), this.mainForm.ClientRectangle.Y, this.GetScaledCircleDiameter(), this.GetScaledCircleDiameter());
 		path.AddEllipse(centerRegion);
 
-		foreach (MenuItem item in this.gridQATItems)
+		foreach (MenuItem item in this.groupItems)
 		{
 			Rectangle r = item.Bounds;
 
@@ -399,8 +399,6 @@ internal sealed class CircleQatPanel : MenuBase
 
 		g.SmoothingMode = SmoothingMode.AntiAlias;
 
-		Pen blackPen = Pens.Black;
-
 		// Shrinks by one pixel so the gradient fill stays inside the region edge.
 		centerRegion.Inflate(-1, -1);
 
@@ -419,7 +417,7 @@ internal sealed class CircleQatPanel : MenuBase
 
 		foreach (QatItem item in this.circleQATItems)
 		{
-			item.Draw(g, item == this.circleQATItemHoverred);
+			item.Draw(g, item == this.circleQATItemHovered);
 		}
 
 		Rectangle clientRect = this.mainForm.ClientRectangle;
@@ -430,41 +428,39 @@ internal sealed class CircleQatPanel : MenuBase
 
 		Rectangle circleRect = new Rectangle(circleCenter, new Size(this.GetScaledMinDistance() * 2, this.GetScaledMinDistance() * 2));
 
-		g.DrawEllipse(blackPen, circleRect);
+		g.DrawEllipse(Pens.Black, circleRect);
 		circleRect.Inflate(-1, -1);
 
 		g.FillEllipse(Brushes.White, circleRect);
 
-		for (int i = 0; (i < this.gridQATItems.Length); i++)
+		for (int i = 0; (i < this.groupItems.Length); i++)
 		{
-			MenuItem current = this.gridQATItems[i];
+			MenuItem current = this.groupItems[i];
 			// The default box is highlighted when no modifier is pressed, otherwise the box of the
 			// pressed key.
-			bool isQATHoverred = (((i == 0)
+			bool highlighted = (((i == 0)
 							&& !this.mainForm.GetPressedModifier().HasValue) || ((i > 0)
 						&& (this.mainForm.GetPressedModifier().HasValue
 							&& (this.mainForm.GetPressedModifier().Value == this.mainForm.GetModifierKeys()[(i - 1)]))));
-			current.Draw(g, isQATHoverred);
+			current.Draw(g, highlighted);
 		}
 
 		if ((this.showStatusBar == true))
 		{
-			Color fillColor = Color.WhiteSmoke;
-			using (Brush fillBrush = new SolidBrush(fillColor))
+			using (Brush fillBrush = new SolidBrush(Color.WhiteSmoke))
 			{
 				g.FillRectangle(fillBrush, statusBarRect);
 			}
 			g.DrawRectangle(Pens.Black, statusBarRect.X, statusBarRect.Y, (statusBarRect.Width - 1), (statusBarRect.Height - 1));
 
-			Color strColor = Color.Red;
-			string str = HelpText.GetStatusText(this.aPackage);
+			string str = HelpText.GetStatusText(this.package);
 			Font font = new Font(System.Drawing.FontFamily.GenericSansSerif, 7F);
 			SizeF strSize = g.MeasureString(str, font);
 			// Centres the text vertically in the bar at the bottom of the outer height.
 			int strTopPos = ((this.mainForm.Height - this.GetStatusBarHeight())
 							+ ((int)(((this.GetStatusBarHeight() - strSize.Height) / 2f))));
 			int strLeftPos = ((int)(((this.mainForm.ClientRectangle.Width - strSize.Width) / 2f)));
-			using (Brush strBrush = new SolidBrush(strColor))
+			using (Brush strBrush = new SolidBrush(Color.Red))
 			{
 				g.DrawString(str, font, strBrush, strLeftPos, strTopPos);
 			}

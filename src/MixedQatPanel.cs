@@ -11,7 +11,7 @@ internal sealed class MixedQatPanel : MenuBase
 
 	private MenuBase gridQAT;
 
-	private MenuBase mixedQAT;
+	private MenuBase activeQAT;
 
 	private int maxCircleItems;
 
@@ -23,7 +23,7 @@ internal sealed class MixedQatPanel : MenuBase
 		this.mainForm = mainForm;
 		this.circleQAT = circle;
 		this.gridQAT = grid;
-		this.mixedQAT = circle;
+		this.activeQAT = circle;
 		// Default limit of 8, which the handler replaces with the configured value.
 		this.SetMaxCircleItems(8);
 	}
@@ -40,24 +40,24 @@ internal sealed class MixedQatPanel : MenuBase
 
 	public void ResizeWindow()
 	{
-		this.mixedQAT.ResizeWindow();
+		this.activeQAT.ResizeWindow();
 	}
 
 	public void CenterWindowAt(Point? location)
 	{
-		this.mixedQAT.CenterWindowAt(location);
+		this.activeQAT.CenterWindowAt(location);
 	}
 
 	public Point? GetActivationPoint()
 	{
-		return this.mixedQAT.GetActivationPoint();
+		return this.activeQAT.GetActivationPoint();
 	}
 
 	public ToolItem SelectedItem
 	{
 		get
 		{
-			return this.mixedQAT.SelectedItem;
+			return this.activeQAT.SelectedItem;
 		}
 	}
 
@@ -77,24 +77,24 @@ internal sealed class MixedQatPanel : MenuBase
 
 		// On a switch, the new panel is sized and centred on the old panel's activation point
 		// before it takes over.
-		if ((this.mixedQAT != current))
+		if ((this.activeQAT != current))
 		{
 			current.ResizeWindow();
-			current.CenterWindowAt(this.mixedQAT.GetActivationPoint());
+			current.CenterWindowAt(this.activeQAT.GetActivationPoint());
 
-			this.mixedQAT = current;
+			this.activeQAT = current;
 		}
 
-		this.mixedQAT.LoadItems();
+		this.activeQAT.LoadItems();
 	}
 
 	public void HandleMouseMove(MouseEventArgs e)
 	{
-		this.mixedQAT.HandleMouseMove(e);
+		this.activeQAT.HandleMouseMove(e);
 	}
 
 	public void HandlePaint(PaintEventArgs e)
 	{
-		this.mixedQAT.HandlePaint(e);
+		this.activeQAT.HandlePaint(e);
 	}
 }
