@@ -20,10 +20,10 @@ internal static class DesignerResolver
 	public static DesignerType ResolveDesignerType(string name)
 	{
 		// Fetched on every call; the cast throws if the service does not implement IVsToolbox3.
-		IVsToolbox3 toolboxIVsToolbox = (IVsToolbox3)Package.GetGlobalService(typeof(SVsToolbox));
+		IVsToolbox3 toolbox = (IVsToolbox3)Package.GetGlobalService(typeof(SVsToolbox));
 
 		string id;
-		toolboxIVsToolbox.GetIDOfTab(name, out id);
+		toolbox.GetIDOfTab(name, out id);
 
 		return ResolveDesignerType(name, id);
 	}

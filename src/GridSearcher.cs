@@ -154,7 +154,7 @@ internal sealed class GridSearcher
     /// <summary>
     /// The mode can switch only while the grid shows an object.
     /// </summary>
-    public bool ToggleModeIfNeeded()
+    public bool CanToggleMode()
     {
         return target != null && propertyGrid.SelectedObject != null;
     }

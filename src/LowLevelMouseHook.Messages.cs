@@ -17,13 +17,13 @@ internal sealed partial class LowLevelMouseHook : HookBase
 			// A negative nCode must go straight to the next hook without processing. Work is also
 			// skipped when no handler is attached.
 			if (nCode >= 0 &&
-				(buttonPressedHandlers != null ||
+				(ButtonPressed != null ||
 				 ButtonReleased != null ||
 				 MouseWheel != null))
 			{
 				MouseButtons button = MouseButtons.None;
 				MouseAction eventType = MouseAction.None;
-				NativeMethods.MouseHookStruct metricsData;
+				NativeMethods.MouseHookStruct hookData;
 				MouseEventArgs arg = null;
 				switch (wParam) { 
 					// wParam holds the standard Windows mouse message codes: 513/514 are left
@@ -73,23 +73,23 @@ internal sealed partial class LowLevelMouseHook : HookBase
 				{
 					// lParam is read only for recognised actions, since unknown messages never
 					// reach this point.
-					metricsData = (NativeMethods.MouseHookStruct)Marshal.PtrToStructure(lParam, typeof(NativeMethods.MouseHookStruct));
+					hookData = (NativeMethods.MouseHookStruct)Marshal.PtrToStructure(lParam, typeof(NativeMethods.MouseHookStruct));
 					if (eventType == MouseAction.Move)
                     {
-						arg = new MouseEventArgs(button, 0, metricsData.pt.x,
-											metricsData.pt.y, 0);
+						arg = new MouseEventArgs(button, 0, hookData.pt.x,
+											hookData.pt.y, 0);
                     }
 					else if (eventType == MouseAction.Wheel)
 					{
 						// The delta is the signed high word of mouseData.
-						arg = new MouseEventArgs(MouseButtons.None, 0, metricsData.pt.x, metricsData.pt.y, GetWheelDelta(metricsData.mouseData));
+						arg = new MouseEventArgs(MouseButtons.None, 0, hookData.pt.x, hookData.pt.y, GetWheelDelta(hookData.mouseData));
 					}
                     else
                     {
 						// Button presses and releases report a click count of 1. Moves and the
 						// wheel report 0.
-						arg = new MouseEventArgs(button, 1, metricsData.pt.x,
-                                                            metricsData.pt.y, 0);
+						arg = new MouseEventArgs(button, 1, hookData.pt.x,
+                                                            hookData.pt.y, 0);
 			        }
 					switch (eventType) { 
 						case MouseAction.Move:

@@ -16,7 +16,7 @@ internal sealed partial class LowLevelMouseHook : HookBase
 	/// </summary>
 	private NativeMethods.HookProcedure hookProcedure;
 
-	private event EventHandler<MouseEventArgs> buttonPressedHandlers;
+	private event EventHandler<MouseEventArgs> ButtonPressed;
 
 	private event EventHandler<MouseEventArgs> ButtonReleased;
 
@@ -26,12 +26,12 @@ internal sealed partial class LowLevelMouseHook : HookBase
 
 	public void AddButtonPressedHandler(EventHandler<MouseEventArgs> handler)
 	{
-		this.buttonPressedHandlers += handler;
+		this.ButtonPressed += handler;
 	}
 
 	public void RemoveButtonPressedHandler(EventHandler<MouseEventArgs> handler)
 	{
-		this.buttonPressedHandlers -= handler;
+		this.ButtonPressed -= handler;
 	}
 
 	public void AddButtonReleasedHandler(EventHandler<MouseEventArgs> handler)
@@ -104,9 +104,9 @@ internal sealed partial class LowLevelMouseHook : HookBase
 
 	private void RaiseButtonPressed(MouseEventArgs e)
 	{
-		if ((this.buttonPressedHandlers != null))
+		if ((this.ButtonPressed != null))
 		{
-			this.buttonPressedHandlers(this, e);
+			this.ButtonPressed(this, e);
 		}
 	}
 

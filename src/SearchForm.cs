@@ -571,9 +571,9 @@ internal sealed class SearchForm : Form
     /// <summary>Toggle the mode of the property grid if needed and rerun the search.</summary>
     private void ToggleViewMode()
     {
-        // The mode is toggled only when the searcher reports a toggle is needed. The search is
+        // The mode is toggled only when the searcher reports that it can toggle. The search is
         // then rerun against the new view.
-        if (search.ToggleModeIfNeeded())
+        if (search.CanToggleMode())
         {
             search.ToggleMode();
             this.Activate();

@@ -201,7 +201,7 @@ public class PopupTests
 		TestHost.Run(() =>
 		{
 			VisualStudioHost host = TestHost.Host;
-			PrepareWinForms(host, 0, DateTime.Today).GetGeneralExtGroup().ConfigXML = null;
+			PrepareWinForms(host, 0, DateTime.Today).GetWinFormsPage().ConfigXML = null;
 			ConfigurationTests.ClearCurrentConfigurations();
 			Point centre = DesignerCentre(host, host.WinFormsDocument);
 			HookStandIn.SendMouse(MiddleDown, centre);

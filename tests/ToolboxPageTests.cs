@@ -78,7 +78,7 @@ public class ToolboxPageTests
 
 			ConfigQATTools current = ConfigQATTools.GetCurrent(package, DesignerType.WindowsFroms);
 			Assert.Equal(new[] { "Button", "Label" }, current.ToolboxItems[0].Select(i => i.Name).ToArray());
-			ConfigQATTools saved = ConfigQATTools.FromXML(package.GetGeneralExtGroup().ConfigXML);
+			ConfigQATTools saved = ConfigQATTools.FromXML(package.GetWinFormsPage().ConfigXML);
 			Assert.Equal(new[] { "TextBox" }, saved.ToolboxItems[1].Select(i => i.Name).ToArray());
 			Assert.Equal(Keys.ControlKey, saved.ModifierKeys[0]);
 		});

@@ -141,12 +141,12 @@ namespace BelnoVia.RapidDesign
             return (RapidDesignRegistrationPage)GetDialogPage(typeof(RapidDesignRegistrationPage));
         }
 
-        public QuickAccessToolboxWinFormsPage GetGeneralExtGroup()
+        public QuickAccessToolboxWinFormsPage GetWinFormsPage()
         {
             return (QuickAccessToolboxWinFormsPage)GetDialogPage(typeof(QuickAccessToolboxWinFormsPage));
         }
 
-        public QuickAccessToolboxAspNetPage GetAspGeneralExtGroup()
+        public QuickAccessToolboxAspNetPage GetAspNetPage()
         {
             return (QuickAccessToolboxAspNetPage)GetDialogPage(typeof(QuickAccessToolboxAspNetPage));
         }

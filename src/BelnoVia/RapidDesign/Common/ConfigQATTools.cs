@@ -987,12 +987,12 @@ namespace BelnoVia.RapidDesign.Common
                 {
                     case DesignerType.WindowsFroms:
                     {
-                        setting = package.GetGeneralExtGroup().ConfigXML;
+                        setting = package.GetWinFormsPage().ConfigXML;
                         break;
                     }
                     case DesignerType.AspNet:
                     {
-                        setting = package.GetAspGeneralExtGroup().ConfigXML;
+                        setting = package.GetAspNetPage().ConfigXML;
                         break;
                     }
                     case DesignerType.Unsupported:
