@@ -10,7 +10,6 @@ internal struct LineSegment
 
 	public LineSegment(Point start, Point end)
 	{
-		this = default(LineSegment);
 		this.Start = start;
 		this.End = end;
 	}
@@ -29,9 +28,7 @@ internal struct LineSegment
 						* (this.End.Y - this.Start.Y)))
 					/ this.SquaredDistance(this.End, this.Start));
 		Point proj = new Point(((int)((this.Start.X + (t * (this.End.X - this.Start.X))))), ((int)((this.Start.Y + (t * (this.End.Y - this.Start.Y))))));
-		double dist = this.SquaredDistance(proj, p);
-
-		return dist;
+		return this.SquaredDistance(proj, p);
 	}
 
 	private double SquaredDistance(Point p1, Point p2)

@@ -52,8 +52,8 @@ namespace BelnoVia.RapidDesign.Common
                 if (Image == null) {
                     return null;
                 }
-                TypeConverter c = TypeDescriptor.GetConverter(typeof(Bitmap));
-                return (byte[]) c.ConvertTo(Image, typeof(byte[]));
+                TypeConverter converter = TypeDescriptor.GetConverter(typeof(Bitmap));
+                return (byte[]) converter.ConvertTo(Image, typeof(byte[]));
             }
             set {
                 // An empty attribute is an item without a stored image: its icon is resolved on
@@ -63,17 +63,17 @@ namespace BelnoVia.RapidDesign.Common
                 }
                 // The image is a copy, because GDI+ needs a bitmap's stream to stay open for the
                 // bitmap's lifetime and the stream is disposed right after.
-                System.IO.MemoryStream c = new System.IO.MemoryStream(value);
+                System.IO.MemoryStream stream = new System.IO.MemoryStream(value);
                 try
                 {
-                    using (Bitmap read = new Bitmap(c))
+                    using (Bitmap read = new Bitmap(stream))
                     {
                         this.Image = new Bitmap(read);
                     }
                 }
                 finally
                 {
-                    c.Dispose();
+                    stream.Dispose();
                 }
             }
         }
@@ -89,8 +89,8 @@ namespace BelnoVia.RapidDesign.Common
         /// </summary>
         public Image GetIcon()
         {
-            Image c = null;
-            Type e = null;
+            Image icon = null;
+            Type type = null;
             if (string.IsNullOrEmpty(ClassFullName) == false)
             {
                 Assembly asm = null;
@@ -107,27 +107,27 @@ namespace BelnoVia.RapidDesign.Common
                     
                 if (asm != null)
                 {
-                    e = asm.GetType(ClassFullName);
+                    type = asm.GetType(ClassFullName);
                 }
                 else
                 {
-                    e = Type.GetType(ClassFullName);
+                    type = Type.GetType(ClassFullName);
                 }
             }
-            if (e != null)
+            if (type != null)
             {
                 // Any failure reading the bitmap attribute is swallowed, so a missing icon yields
                 // null rather than an exception.
                 try
                 {
-                    ToolboxBitmapAttribute att = new ToolboxBitmapAttribute(e);
-                    c = att.GetImage(e);
+                    ToolboxBitmapAttribute attribute = new ToolboxBitmapAttribute(type);
+                    icon = attribute.GetImage(type);
                 }
                 catch
                 {
                 }
             }
-            return c;
+            return icon;
         }
         #endregion GetIcon
     }

@@ -38,8 +38,7 @@ namespace BelnoVia.RapidDesign.Configuration
                 if (pageCtrl == null)
                 {
                     pageCtrl = new AspNetToolboxControl();
-                    ConfigQATTools cQAT = ConfigQATTools.GetCurrent(ConfigXML, DesignerType.AspNet);
-                    pageCtrl.SetValueConfiguration(cQAT);
+                    pageCtrl.SetValueConfiguration(ConfigQATTools.GetCurrent(ConfigXML, DesignerType.AspNet));
                     pageCtrl.Location = new Point(0, 0);
                 }
 

@@ -38,8 +38,7 @@ namespace BelnoVia.RapidDesign.Configuration
                 if (pageCtrl == null)
                 {
                     pageCtrl = new WinFormsToolboxControl();
-                    ConfigQATTools cQAT = ConfigQATTools.GetCurrent(ConfigXML, DesignerType.WindowsFroms);
-                    pageCtrl.SetValueConfiguration(cQAT);
+                    pageCtrl.SetValueConfiguration(ConfigQATTools.GetCurrent(ConfigXML, DesignerType.WindowsFroms));
                     pageCtrl.Location = new Point(0, 0);
                 }
 

@@ -58,16 +58,16 @@ namespace BelnoVia.RapidDesign.PropertyGridSearch
                             // One pixel plus the grip margins when the grip shows; for example,
                             // grip margins 2 and 2 give 5.
                             int lengthSpaceLeft = 1 + (tsParent.GripStyle == ToolStripGripStyle.Visible ? tsParent.GripMargin.Left + tsParent.GripMargin.Right : 0);
-                            for (int i1 = 0; i1 < currentIndex; i1++)
+                            for (int i = 0; i < currentIndex; i++)
                             {
-                                ToolStripItem tmp = tsParent.Items[i1];
-                                lengthSpaceLeft += tmp.Margin.Left + tmp.Margin.Right + tmp.Width;
+                                ToolStripItem item = tsParent.Items[i];
+                                lengthSpaceLeft += item.Margin.Left + item.Margin.Right + item.Width;
                             }
                             int lengthSpaceRight = 1;
-                            for (int i1 = currentIndex + 1; i1 < tsParent.Items.Count; i1++)
+                            for (int i = currentIndex + 1; i < tsParent.Items.Count; i++)
                             {
-                                ToolStripItem tmp = tsParent.Items[i1];
-                                lengthSpaceRight += tmp.Width + tmp.Margin.Left + tmp.Margin.Right;
+                                ToolStripItem item = tsParent.Items[i];
+                                lengthSpaceRight += item.Width + item.Margin.Left + item.Margin.Right;
                             }
                             int targetWidth = tsParent.Width - lengthSpaceLeft - lengthSpaceRight;
                             // One extra pixel per item is subtracted. For example, a 400 wide
@@ -95,17 +95,17 @@ namespace BelnoVia.RapidDesign.PropertyGridSearch
                 oldParent.Resize -= new System.EventHandler(OnParent_Resize);
                 // Only items present when the parent changes are hooked; items added later do not
                 // trigger a resize when shown or hidden.
-                foreach (ToolStripItem item1 in oldParent.Items)
+                foreach (ToolStripItem item in oldParent.Items)
                 {
-                    item1.VisibleChanged -= new System.EventHandler(OnAnyItem_VisibleChanged);
+                    item.VisibleChanged -= new System.EventHandler(OnAnyItem_VisibleChanged);
                 }
             }
             if (newParent != null)
             {
                 newParent.Resize += new System.EventHandler(OnParent_Resize);
-                foreach (ToolStripItem item1 in newParent.Items)
+                foreach (ToolStripItem item in newParent.Items)
                 {
-                    item1.VisibleChanged += new System.EventHandler(OnAnyItem_VisibleChanged);
+                    item.VisibleChanged += new System.EventHandler(OnAnyItem_VisibleChanged);
                 }
             }
         }
